@@ -1,0 +1,30 @@
+using ER.Shared.RulesProcessor.Common;
+using ER.Shared.RulesProcessor.Common.TreeView;
+using ER.Shared.Settings;
+using ER.Shared.Settings.Actions;
+using ER.Shared.Settings.Conditions;
+using C2TextProcessingEx;
+
+namespace ER.Shared.RulesProcessor.RTF
+{
+    /// <summary>
+    /// Pairs an opening placeholder with its closing one; ClosingPlaceholder stays null until it is
+    /// set.
+    /// </summary>
+    public class CRtfPlaceholderRange
+    {
+        public CRtfPlaceholderRange(CRtfPlaceholderEx openingPlaceholder)
+        {
+            this.OpeningPlaceholder = openingPlaceholder;
+        }
+
+        public CRtfPlaceholderEx OpeningPlaceholder
+        { get; set; }
+
+        public CRtfPlaceholderEx ClosingPlaceholder
+        { get; set; }
+
+        public bool IsEmpty
+        { get; set; }
+    }
+}

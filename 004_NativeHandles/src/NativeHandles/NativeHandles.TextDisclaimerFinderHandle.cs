@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.ExceptionServices;
+using SELRANO.Shared.RulesProcessor.Support.Native;
+
+namespace NativeHandles
+{
+	public class TextDisclaimerFinderHandle : IDisposable
+	{
+		public unsafe CDisclaimerFinderText3* handle;
+
+		public unsafe TextDisclaimerFinderHandle(CDisclaimerFinderText3* lp)
+		{
+			this.handle = lp;
+			if (lp != null)
+			{
+				// Atomically increments the int at byte offset 4 of the native object. A null
+				// pointer skips this, and Release then does nothing.
+				Module1.InterlockedIncrement((int*)((byte*)lp + 4));
+			}
+		}
+
+		public unsafe void Release()
+		{
+			CDisclaimerFinderText3* ptr = this.handle;
+			if (ptr != null)
+			{
+				// Cleared before the call, so a repeated Release or Dispose passes over the
+				// pointer.
+				this.handle = null;
+				Module1.arb((NativeObject*)ptr);
+			}
+		}
+
+		public unsafe CDisclaimerFinderText3* op_MemberSelection()
+		{
+			return this.handle;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose(bool disposing)
+		{
+			this.Release();
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Common
+{
+	public class CTxTextControlCallerException : Exception
+	{
+		public CTxTextControlCallerException(string message) : base(message)
+		{ 
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using C2Common;
+
+namespace C2HtmlEditor.Common.Commands
+{
+	/// <summary>
+	/// Command asking for a signature preview in the given format.
+	/// </summary>
+	public class CCmdSignaturesPreview : ICmd
+	{
+		private DisclaimerFormat m_format;
+		public CCmdSignaturesPreview(DisclaimerFormat desc)
+		{
+			m_format = desc;
+		}
+
+		public DisclaimerFormat Format
+		{
+			get
+			{
+				return m_format;
+			}
+			set
+			{
+				m_format = value;
+			}
+		}
+
+	}
+}

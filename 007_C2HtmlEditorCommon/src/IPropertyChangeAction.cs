@@ -1,0 +1,10 @@
+namespace C2HtmlEditor.Common
+{
+    /// <summary>
+    /// Applies a property change to the given editor element.
+    /// </summary>
+    public interface IPropertyChangeAction
+    {
+        void Proceed(object element);
+    }
+}
