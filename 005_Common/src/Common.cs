@@ -7,10 +7,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Policy;
 
-using ER.Shared.AD;
-
 using C2Common.LogFile;
-using C2Common.Registry;
 
 namespace Common
 {
