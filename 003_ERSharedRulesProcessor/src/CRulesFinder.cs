@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using ER.Shared.RulesProcessor.Trace;
 using ER.Shared.RulesProcessor.Conditions;
 using ER.Shared.Settings.Conditions;
-using ER.Shared.Settings.Exceptions;
-using ER.Shared.RulesProcessor.Common;
 using System.Linq;
 using ER.Shared.Settings;
-using ER.Shared.RulesProcessor.Exceptions;
 using ER.Shared.RulesProcessor.Services;
 using ER.Shared.RulesProcessor.Preprocessor;
 using C2Common.LogFile;
-using C2Common.MFC;
 
 namespace ER.Shared.RulesProcessor
 {

@@ -1,11 +1,10 @@
 using System;
 using ER.Shared.RulesProcessor.Scheduler;
-using ER.Shared.RulesProcessor.Common;
+using Common;
 using ER.Shared.Settings.Scheduler;
 using ER.Shared.Settings;
 using C2Common;
 using C2Common.Multimethods;
-using C2Common.MFC;
 
 namespace ER.Shared.RulesProcessor.Services
 {
