@@ -1,8 +1,10 @@
 using System;
 using System.Runtime.ExceptionServices;
-using SELRANO.Shared.Common;
+using Common;
+using NativeHandles;
+using SELRANO.Shared.RulesProcessor.Support.Native;
 
-namespace SELRANO.Shared.RulesProcessor.Support
+namespace ER.Shared.RulesProcessor.Support
 {
 	public class CServiceDisclaimerFinder : IServiceDisclaimerFinder, IDisposable
 	{
@@ -44,6 +46,31 @@ namespace SELRANO.Shared.RulesProcessor.Support
 		}
 		public virtual void Reset()
 		{
+		}
+
+		/// <summary>
+		/// Compares on the text: markup, entities and runs of white space don't count.
+		/// </summary>
+		public virtual unsafe bool FindHtml(string strWhat, string strWhere)
+		{
+			using (HtmlDisclaimerFinderHandle finder = new HtmlDisclaimerFinderHandle(CDisclaimerFinderHtml2.Create()))
+			{
+				return finder.op_MemberSelection()->Find(strWhat, strWhere);
+			}
+		}
+		/// <summary>
+		/// Takes the plain-text renderings of the disclaimer and the body.
+		/// </summary>
+		public virtual bool FindRtf(string strWhat, string strWhere)
+		{
+			return FindPureText(strWhat, strWhere);
+		}
+		public virtual unsafe bool FindPureText(string strWhat, string strWhere)
+		{
+			using (TextDisclaimerFinderHandle finder = new TextDisclaimerFinderHandle(CDisclaimerFinderText3.Create()))
+			{
+				return finder.op_MemberSelection()->Find(strWhat, strWhere);
+			}
 		}
 		#endregion
 	}
