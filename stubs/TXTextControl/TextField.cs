@@ -39,9 +39,9 @@ namespace TXTextControl
 			}
 		}
 
-		internal int Start { get; set; }
+		public int Start { get; internal set; }
 
-		internal int Length { get; set; }
+		public int Length { get; internal set; }
 
 		internal void Attach(CTxDocument document, int iStart, int iLength)
 		{

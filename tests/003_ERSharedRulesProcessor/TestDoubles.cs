@@ -36,8 +36,35 @@ namespace Tests.RulesProcessor
 	{
 		public CTestLogFile m_log = new CTestLogFile();
 		public CServicesContainerImpl m_services = new CServicesContainerImpl(new CTestConfig());
+		public CTestCache m_cache = new CTestCache();
 		public IAgentLogFile AgentLogFile { get { return m_log; } }
 		public IServicesContainer Services { get { return m_services; } }
+		public IUserDataCache Cache { get { return m_cache; } }
+	}
+
+	public class CTestCache : Dictionary<string, UserAdData>, IUserDataCache
+	{
+		public UserAdData Add(string strAddress, params KeyValuePair<string, IADValue>[] properties)
+		{
+			ADQueryResultset resultset = new ADQueryResultset();
+			foreach (KeyValuePair<string, IADValue> property in properties)
+				resultset.Add(property.Key, property.Value);
+			return this[strAddress] = new UserAdData(strAddress, resultset);
+		}
+
+		public UserAdData GetUser(UserAddress address, IAgentLogFile logFile)
+		{
+			UserAdData data = null;
+			TryGetValue(address.SmtpAddress, out data);
+			return data;
+		}
+	}
+
+	public class CTestAttachment : IProcessedAttachment
+	{
+		public CTestAttachment(string strFileName, string strFilePath) { FileName = strFileName; FilePath = strFilePath; }
+		public string FileName { get; private set; }
+		public string FilePath { get; private set; }
 	}
 
 	public class CTestPerson : IEmailPerson
@@ -58,12 +85,18 @@ namespace Tests.RulesProcessor
 
 		public CTestMessage(params string[] recipients)
 		{
+			Sender = new CTestPerson("sender@x.com");
 			foreach (string strAddress in recipients)
 				m_recipients.Add(new CTestPerson(strAddress));
 		}
 
+		public IEmailPerson Sender { get; set; }
 		public IRecipientsCollection Recipients { get { return m_recipients; } }
+		public string Subject { get; set; }
+		public string MessageID { get; set; }
 		public DateTime MessageTime { get; set; }
+		public List<IProcessedAttachment> m_attachments = new List<IProcessedAttachment>();
+		public IEnumerable<IProcessedAttachment> ProcessedAttachments { get { return m_attachments; } }
 		public CProcessingTrace ProcessingTrace { get { return m_trace; } }
 	}
 
@@ -89,6 +122,59 @@ namespace Tests.RulesProcessor
 		{
 			m_evaluated.Add(condition.DisplayName);
 			return ((CTestCondition)condition).m_predicate(message);
+		}
+	}
+
+	/// <summary>
+	/// Templates as the editor writes them.
+	/// </summary>
+	public static class CTemplates
+	{
+		/// <summary>
+		/// RTF of the parts: text as it is, each placeholder as a text field carrying its blob.
+		/// </summary>
+		public static string Rtf(params object[] parts)
+		{
+			using (TXTextControl.ServerTextControl control = new TXTextControl.ServerTextControl(""))
+			{
+				control.Create();
+				foreach (object part in parts)
+				{
+					control.Selection.Start = int.MaxValue;
+					IPlaceholderDesc placeholder = part as IPlaceholderDesc;
+					if (placeholder == null)
+					{
+						control.Selection.Text = (string)part;
+						continue;
+					}
+					TXTextControl.TextField field = new TXTextControl.TextField();
+					field.Text = "{" + placeholder.DisplayName + "}";
+					field.Name = ER.Shared.Placeholders.Utils.CPlaceholderHelper.PlaceholderToBlob(placeholder);
+					control.TextFields.Add(field);
+				}
+				string strRtf;
+				control.Save(out strRtf, TXTextControl.StringStreamType.RichTextFormat);
+				return strRtf;
+			}
+		}
+
+		public static string Text(string strRtf)
+		{
+			using (TXTextControl.ServerTextControl control = new TXTextControl.ServerTextControl(""))
+			{
+				control.Create();
+				control.Load(strRtf, TXTextControl.StringStreamType.RichTextFormat);
+				return control.Text;
+			}
+		}
+
+		/// <summary>
+		/// The span the editor writes for a placeholder in HTML.
+		/// </summary>
+		public static string Span(IPlaceholderDesc placeholder)
+		{
+			return string.Format("<span class=\"placeholder\" alt=\"{0}\">{{{1}}}</span>",
+				ER.Shared.Placeholders.Utils.CPlaceholderHelper.PlaceholderToBlob(placeholder), placeholder.DisplayName);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using ER.Shared.RulesProcessor.Parser;
-using ER.Shared.RulesProcessor.Rules;
 using AD;
 using Common;
 using C2Common;

@@ -5,9 +5,7 @@ using AD;
 using Common;
 using C2Common;
 using C2Common.LogFile;
-using ER.Shared.RulesProcessor.Utils;
 using ER.Shared.RulesProcessor.Services;
-using ER.Shared.RulesProcessor.Rules;
 
 namespace ER.Shared.RulesProcessor.Actions
 {

@@ -4,14 +4,10 @@ using System.Text;
 using System.Runtime.InteropServices;
 
 using C2Common;
-using C2Outlook;
 using C2Common.LogFile;
-using C2Common.KMLib;
-using KmdCommon;
 using AD;
 using ER.Shared.Placeholders;
 using C2TextProcessingEx;
-using Html;
 using C2Common.Multimethods;
 
 using ER.Shared.RulesProcessor.Support;
@@ -164,7 +160,7 @@ namespace ER.Shared.RulesProcessor.Parser
 				strEmail = val.ToString();
 
 			string strDisplayText = string.Format("<a href=\"mailto:{0}\">{0}</a>", System.Net.WebUtility.HtmlEncode(CTextFormattingChanger.Proceed(strEmail, placeholder.Formatting)));
-			m_result = new CPlaceholderValueString(strDisplayText, EnumMailFormat.html);
+			m_result = new CPlaceholderValueString(strDisplayText, EnumMailFormat.formatHtml);
 			}
 
 		protected void Proceed(CPlaceholderSenderWebPageAsLink placeholder)
@@ -185,7 +181,7 @@ namespace ER.Shared.RulesProcessor.Parser
 				if (-1 == strHref.ToLower().IndexOf("http://") && -1 == strHref.ToLower().IndexOf("https://"))
 					strHref = "http://" + strHref;
 				string strResult = string.Format("<a href=\"{0}\">{1}</a>", System.Net.WebUtility.HtmlEncode(strHref), System.Net.WebUtility.HtmlEncode(strDisplayText));
-				m_result = new CPlaceholderValueString(strResult, EnumMailFormat.html);
+				m_result = new CPlaceholderValueString(strResult, EnumMailFormat.formatHtml);
 				}
 			}
 
@@ -383,11 +379,11 @@ namespace ER.Shared.RulesProcessor.Parser
 			if (string.Compare(strExtension, ".html", true) == 0 || string.Compare(strExtension, ".htm", true) == 0)
 				{
 				strText = CHtmlHelpers.ExtractHtmlBody(strText);
-				m_result = new CPlaceholderValueString(CTextFormattingChanger.Proceed(strText, placeholder.Formatting), EnumMailFormat.html);
+				m_result = new CPlaceholderValueString(CTextFormattingChanger.Proceed(strText, placeholder.Formatting), EnumMailFormat.formatHtml);
 				}
 			else if (string.Compare(strExtension, ".rtf", true) == 0)
 				{
-				m_result = new CPlaceholderValueString(TextChangeCaseInRTF(strText, placeholder.Formatting), EnumMailFormat.rtf);
+				m_result = new CPlaceholderValueString(TextChangeCaseInRTF(strText, placeholder.Formatting), EnumMailFormat.formatRtf);
 				}
 			else
 				{
@@ -606,7 +602,7 @@ namespace ER.Shared.RulesProcessor.Parser
 					}
 				}
 
-			m_result = new CPlaceholderValueString(sb.ToString().Trim(new char[] { ',', ' ' }), EnumMailFormat.html);
+			m_result = new CPlaceholderValueString(sb.ToString().Trim(new char[] { ',', ' ' }), EnumMailFormat.formatHtml);
 			}
 
 		protected void Proceed(CPlaceholderQRCode placeholder)

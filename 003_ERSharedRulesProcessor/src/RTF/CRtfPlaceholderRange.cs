@@ -1,7 +1,4 @@
-using ER.Shared.RulesProcessor.Common;
-using ER.Shared.RulesProcessor.Common.TreeView;
 using ER.Shared.Settings;
-using ER.Shared.Settings.Actions;
 using ER.Shared.Settings.Conditions;
 using C2TextProcessingEx;
 

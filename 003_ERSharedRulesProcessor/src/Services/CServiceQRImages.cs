@@ -49,7 +49,7 @@ namespace ER.Shared.RulesProcessor.Services
 
         /// <summary>
         /// Removes entries whose file is missing, and deletes files created more than timeInterval
-        /// hours before the last prune. The in-memory index shrinks but is not written back here.
+        /// hours ago. The in-memory index shrinks but is not written back here.
         /// </summary>
         private void RemoveImages(int timeInterval)
         {
@@ -69,7 +69,7 @@ namespace ER.Shared.RulesProcessor.Services
                 }
                 FileInfo fileinfo = new FileInfo(item.ImagePath);
 
-                TimeSpan timeDiff = m_lastDeleteTime - fileinfo.CreationTime;
+                TimeSpan timeDiff = DateTime.Now - fileinfo.CreationTime;
                 if (Math.Abs(timeDiff.TotalHours) > timeInterval)
                 {
                     fileinfo.Delete();
