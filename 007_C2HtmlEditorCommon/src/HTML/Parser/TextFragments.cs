@@ -13,27 +13,6 @@ using ER.Shared.Placeholders.Utils;
 namespace C2HtmlEditor.Common.HTML.Parser
 {
   /// <summary>
-  /// Plain fragment that returns its text unchanged.
-  /// </summary>
-  internal class CTextFragmentCommon : ITextFragment
-  {
-    private string m_strValue;
-
-    public CTextFragmentCommon( string strValue)
-    {
-      m_strValue = strValue;
-    }
-
-    public string Value
-    {
-      get
-      {
-        return m_strValue;
-      }
-    }
-  }
-
-  /// <summary>
   /// Placeholder span: opening tag, inner fragments and closing tag, plus the placeholder rebuilt
   /// from the tag's alt blob.
   /// </summary>
