@@ -1,5 +1,5 @@
 using System;
-using ER.Shared.RulesProcessor.Common;
+using Common;
 using TXTextControl;
 using C2Common;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using AD;
 using Common;
 using ER.Shared.RulesProcessor.Trace;
@@ -14,6 +15,26 @@ namespace ER.Shared.RulesProcessor
 		IAgentLogFile AgentLogFile { get; }
 		IServicesContainer Services { get; }
 		IUserDataCache Cache { get; }
+		IDemoMarkers DemoMarkers { get; }
+		/// <summary>
+		/// HTML entities are written hexadecimal (&amp;#xe9;) rather than decimal.
+		/// </summary>
+		bool HexHtmlEntities { get; }
+		/// <summary>
+		/// Pictures of HTML disclaimers are attached to the message under content ids.
+		/// </summary>
+		bool RunningUnderExchange { get; }
+	}
+
+	/// <summary>
+	/// The marks an unlicensed caller adds to the bottom disclaimers, one per mail format.
+	/// </summary>
+	public interface IDemoMarkers
+	{
+		bool AddMarkers { get; }
+		string HtmlMarker { get; }
+		string PlainTextMarker { get; }
+		string RtfMarker { get; }
 	}
 
 	/// <summary>
@@ -44,7 +65,26 @@ namespace ER.Shared.RulesProcessor
 		/// </summary>
 		DateTime MessageTime { get; }
 		IEnumerable<IProcessedAttachment> ProcessedAttachments { get; }
+		/// <summary>
+		/// The attachments the message will leave with.
+		/// </summary>
+		IMessageAttachments Attachments { get; }
 		CProcessingTrace ProcessingTrace { get; }
+		/// <summary>
+		/// The body's content and the character set it is written in (CMessageBody reads and
+		/// writes it).
+		/// </summary>
+		Stream GetBodyContentReadStream();
+		Stream GetBodyContentWriteStream();
+		string BodyCharset { get; }
+	}
+
+	public interface IMessageAttachments
+	{
+		/// <summary>
+		/// Attaches pictures to be shown by their content ids.
+		/// </summary>
+		void Add(IEnumerable<CContentAttachmentDesc> images);
 	}
 
 	/// <summary>

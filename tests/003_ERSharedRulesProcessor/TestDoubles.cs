@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using AD;
 using Common;
 using ER.Shared.RulesProcessor;
@@ -40,6 +42,41 @@ namespace Tests.RulesProcessor
 		public IAgentLogFile AgentLogFile { get { return m_log; } }
 		public IServicesContainer Services { get { return m_services; } }
 		public IUserDataCache Cache { get { return m_cache; } }
+		public CTestDemoMarkers m_markers = new CTestDemoMarkers();
+		public IDemoMarkers DemoMarkers { get { return m_markers; } }
+		public bool HexHtmlEntities { get; set; }
+		public bool RunningUnderExchange { get; set; }
+	}
+
+	public class CTestDemoMarkers : IDemoMarkers
+	{
+		public bool AddMarkers { get; set; }
+		public string HtmlMarker { get { return "<i>demo</i>"; } }
+		public string PlainTextMarker { get { return "[demo]"; } }
+		public string RtfMarker { get { return CTemplates.Rtf("[demo]"); } }
+	}
+
+	public class CTestAttachments : List<CContentAttachmentDesc>, IMessageAttachments
+	{
+		public void Add(IEnumerable<CContentAttachmentDesc> images) { AddRange(images); }
+	}
+
+	/// <summary>
+	/// A stream whose content goes to the message when it is closed.
+	/// </summary>
+	public class CBodyWriteStream : MemoryStream
+	{
+		private CTestMessage m_message;
+		public CBodyWriteStream(CTestMessage message) { m_message = message; }
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				m_message.m_strBody = Encoding.UTF8.GetString(ToArray());
+				m_message.m_iBodyWrites++;
+			}
+			base.Dispose(disposing);
+		}
 	}
 
 	public class CTestCache : Dictionary<string, UserAdData>, IUserDataCache
@@ -98,6 +135,13 @@ namespace Tests.RulesProcessor
 		public List<IProcessedAttachment> m_attachments = new List<IProcessedAttachment>();
 		public IEnumerable<IProcessedAttachment> ProcessedAttachments { get { return m_attachments; } }
 		public CProcessingTrace ProcessingTrace { get { return m_trace; } }
+		public CTestAttachments m_images = new CTestAttachments();
+		public IMessageAttachments Attachments { get { return m_images; } }
+		public string m_strBody = "";
+		public int m_iBodyWrites;
+		public Stream GetBodyContentReadStream() { return new MemoryStream(Encoding.UTF8.GetBytes(m_strBody)); }
+		public Stream GetBodyContentWriteStream() { return new CBodyWriteStream(this); }
+		public string BodyCharset { get { return "utf-8"; } }
 	}
 
 	/// <summary>

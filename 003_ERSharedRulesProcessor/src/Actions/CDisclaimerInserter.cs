@@ -4,10 +4,9 @@ using ER.Shared.Settings.Actions;
 
 using ER.Shared.RulesProcessor.Parser;
 using ER.Shared.RulesProcessor.Text;
-using ER.Shared.Placeholders.Placeholders;
 using ER.Shared.RulesProcessor.Services;
 
-using TextProcessors;
+using ER.Shared.RulesProcessor.TextProcessors;
 
 namespace ER.Shared.RulesProcessor.Actions
 {

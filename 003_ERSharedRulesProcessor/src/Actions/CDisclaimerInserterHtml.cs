@@ -8,7 +8,6 @@ using ER.Shared.Settings.Actions;
 
 using ER.Shared.RulesProcessor.Parser;
 using ER.Shared.RulesProcessor.Text;
-using ER.Shared.Placeholders.Placeholders;
 using ER.Shared.RulesProcessor.Services;
 using ER.Shared.RulesProcessor.Support;
 using ER.Shared.Html;
@@ -16,7 +15,7 @@ using ER.Shared.HtmlDom;
 using ER.Shared.RulesProcessor.Html;
 using ER.Shared.RulesProcessor.Utils;
 
-using TextProcessors;
+using ER.Shared.RulesProcessor.TextProcessors;
 
 using AD;
 

@@ -10,8 +10,6 @@ using ER.Shared.RulesProcessor.Text;
 using ER.Shared.RulesProcessor.Utils;
 using ER.Shared.RulesProcessor.Parser;
 using ER.Shared.RulesProcessor.Services;
-using ER.Shared.RulesProcessor.Rules;
-using ER.Shared.Settings.Common;
 using ER.Shared.RulesProcessor.Support;
 
 namespace ER.Shared.RulesProcessor.Actions

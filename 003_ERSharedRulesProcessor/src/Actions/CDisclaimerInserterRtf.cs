@@ -8,8 +8,6 @@ using Common;
 using ER.Shared.RulesProcessor.Utils;
 using ER.Shared.RulesProcessor.Parser;
 using ER.Shared.RulesProcessor.Services;
-using ER.Shared.RulesProcessor.Rules;
-using ER.Shared.Settings.Common;
 using ER.Shared.RulesProcessor.Support;
 
 namespace ER.Shared.RulesProcessor.Actions

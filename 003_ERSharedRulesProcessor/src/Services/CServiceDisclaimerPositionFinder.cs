@@ -1,4 +1,4 @@
-using ER.Shared.RulesProcessor.Common;
+using Common;
 using ER.Shared.RulesProcessor.TextProcessors;
 using C2Common.LogFile;
 

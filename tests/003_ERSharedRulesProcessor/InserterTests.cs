@@ -1,0 +1,251 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AD;
+using ER.Shared.Placeholders;
+using ER.Shared.RulesProcessor;
+using ER.Shared.RulesProcessor.Actions;
+using ER.Shared.RulesProcessor.Parser;
+using ER.Shared.RulesProcessor.TextProcessors;
+using ER.Shared.Settings;
+using ER.Shared.Settings.Actions;
+using Xunit;
+
+namespace Tests.RulesProcessor
+{
+	public class CInserterTestsBase
+	{
+		protected CTestContext m_context = new CTestContext();
+		protected CTestMessage m_message = new CTestMessage("a@x.com");
+		protected CRuleActionInsertDisclaimer m_action = new CRuleActionInsertDisclaimer();
+
+		public CInserterTestsBase()
+		{
+			m_context.m_cache.Add("sender@x.com", new KeyValuePair<string, IADValue>("givenName", new ADValueString("John")));
+		}
+
+		protected static void Set(CDisclaimerTemplateDesc template, string strText)
+		{
+			template.Visible = true;
+			template.TemplateText = strText;
+		}
+	}
+
+	public class CDisclaimerInserterHtmlTests : CInserterTestsBase
+	{
+		private const string BODY = "<html><body><p>Hello</p></body></html>";
+
+		public CDisclaimerInserterHtmlTests()
+		{
+			Set(m_action.HtmlTemplates.Top, "<html><body>Top text</body></html>");
+			Set(m_action.HtmlTemplates.Bottom, "<html><body>Regards, " + CTemplates.Span(new CPlaceholderSenderProperty("First Name")) + "</body></html>");
+			m_action.HtmlTemplates.Top.Visible = false;
+		}
+
+		private string Proceed(string strBody)
+		{
+			m_message.m_strBody = strBody;
+			new CDisclaimerInserterHtml(m_context, m_action, m_message).Proceed();
+			return m_message.m_strBody;
+		}
+
+		[Fact]
+		public void InsertsTopAndBottomInsideTheBody()
+		{
+			m_action.HtmlTemplates.Top.Visible = true;
+			Assert.Equal("<html><body>Top text<br><p>Hello</p>Regards, John<br></body></html>", Proceed(BODY));
+		}
+
+		[Fact]
+		public void LeftAndRightMakeATableAroundTheBody()
+		{
+			Set(m_action.HtmlTemplates.Left, "L");
+			Set(m_action.HtmlTemplates.Right, "R");
+			Assert.Equal("<html><body><table><tr><td>L<br></td><td><p>Hello</p>Regards, John<br></td><td>R<br></td></tr></table></body></html>", Proceed(BODY));
+		}
+
+		[Fact]
+		public void ExistingDisclaimerIsSkippedOrRemoved()
+		{
+			string strBody = "<html><body>Regards,   <b>John</b><br><p>Hello</p></body></html>";
+			m_action.Options.Bottom.DoNotInsertIfAlreadyExists = true;
+			Assert.Equal(strBody, Proceed(strBody));
+			Assert.Equal(0, m_message.m_iBodyWrites);
+
+			m_action.Options.Bottom.DoNotInsertIfAlreadyExists = false;
+			m_action.Options.Bottom.RemoveExistingDisclaimer = true;
+			Assert.Equal("<html><body><p>Hello</p>Regards, John<br></body></html>", Proceed("<html><body>Regards, John<br><p>Hello</p></body></html>"));
+		}
+
+		[Fact]
+		public void BottomGoesAfterTheReplyText()
+		{
+			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.ioAfterReplayText;
+			Assert.Equal("<html><body><p>Thanks</p>Regards, John<br><div id=\"divRplyFwdMsg\">From: x</div></body></html>",
+				Proceed("<html><body><p>Thanks</p><div id=\"divRplyFwdMsg\">From: x</div></body></html>"));
+			Assert.Equal("<html><body><p>New</p>Regards, John<br></body></html>", Proceed("<html><body><p>New</p></body></html>"));
+		}
+
+		[Fact]
+		public void LineBreaksForMultiDisclaimersAndBodiesWithoutTags()
+		{
+			m_action.HtmlTemplates.Top.Visible = true;
+			m_action.Options.IsMultiDisclaimer = true;
+			Assert.Equal("<html><body>Top text<br><BR><p>Hello</p><BR>Regards, John<br></body></html>", Proceed(BODY));
+
+			m_action.Options.IsMultiDisclaimer = false;
+			Assert.Equal("Top text<br><BR><p>Hello</p><BR>Regards, John<br>", Proceed("<p>Hello</p>"));
+		}
+
+		[Fact]
+		public void AttachesPicturesAndAddsTheMarkerUnderExchange()
+		{
+			m_context.RunningUnderExchange = true;
+			m_context.m_markers.AddMarkers = true;
+			m_action.HtmlTemplates.Bottom.Visible = false;
+			Set(m_action.HtmlTemplates.Top, "<img src=\"logo.png\">");
+			m_action.HtmlTemplates.Top.TemplateFilePath = "/templates/top.htm";
+
+			Assert.Equal("<html><body><img src=\"cid:logo.png\"><br><p>Hello</p><i>demo</i></body></html>", Proceed(BODY));
+			Assert.Equal(Path.GetFullPath("/templates/logo.png"), m_message.m_images.Single().FilePath);
+		}
+	}
+
+	public class CDisclaimerInserterPureTextTests : CInserterTestsBase
+	{
+		public CDisclaimerInserterPureTextTests()
+		{
+			m_action.TextTemplates.Top.Visible = true;
+			m_action.TextTemplates.Top.ParserReadyTemplateText = "TOP\n";
+			m_action.TextTemplates.Bottom.Visible = true;
+			m_action.TextTemplates.Bottom.ParserReadyTemplateText = "\n-- \n" + CParserPureText.MakeToken(new CPlaceholderSenderProperty("First Name"));
+		}
+
+		private string Proceed(string strBody)
+		{
+			m_message.m_strBody = strBody;
+			new CDisclaimerInserterPureText(m_context, m_action, m_message).Proceed();
+			return m_message.m_strBody;
+		}
+
+		[Fact]
+		public void InsertsTopAndBottom()
+		{
+			Assert.Equal("TOP\nHello\n-- \nJohn", Proceed("Hello"));
+		}
+
+		[Fact]
+		public void BottomGoesAfterTheReplyText()
+		{
+			m_action.TextTemplates.Top.Visible = false;
+			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.DirectlyAfterReplyText;
+			Assert.Equal("Thanks\n\n-- \nJohn-----Original Message-----\nold", Proceed("Thanks\n-----Original Message-----\nold"));
+		}
+
+		[Fact]
+		public void ExistingCopiesAreRemovedEvenRewrapped()
+		{
+			m_action.Options.Top.RemoveExistingDisclaimer = true;
+			m_action.Options.Top.DoNotInsertIfAlreadyExists = true;
+			m_action.TextTemplates.Bottom.Visible = false;
+			Assert.Equal("Hello", Proceed("TOP\r\nHello"));
+			Assert.Equal(1, m_message.m_iBodyWrites);
+		}
+
+		[Fact]
+		public void NothingDefinedLeavesTheBody()
+		{
+			m_action.TextTemplates.Top.Visible = false;
+			m_action.TextTemplates.Bottom.Visible = false;
+			Assert.Equal("Hello", Proceed("Hello"));
+			Assert.Equal(0, m_message.m_iBodyWrites);
+
+			m_context.m_markers.AddMarkers = true;
+			Assert.Equal("Hello[demo]", Proceed("Hello"));
+		}
+	}
+
+	public class CDisclaimerInserterRtfTests : CInserterTestsBase
+	{
+		public CDisclaimerInserterRtfTests()
+		{
+			Set(m_action.RtfTemplates.Top, CTemplates.Rtf("TOP"));
+			Set(m_action.RtfTemplates.Bottom, CTemplates.Rtf("Regards, ", new CPlaceholderSenderProperty("First Name")));
+		}
+
+		private string Proceed(string strBodyText)
+		{
+			m_message.m_strBody = CTemplates.Rtf(strBodyText);
+			new CDisclaimerInserterRtf(m_context, m_action, m_message).Proceed();
+			return CTemplates.Text(m_message.m_strBody);
+		}
+
+		[Fact]
+		public void InsertsTopAndBottom()
+		{
+			Assert.Equal("TOPHello\nRegards, John", Proceed("Hello\n"));
+			m_action.Options.IsMultiDisclaimer = true;
+			Assert.Equal("TOP\nHello\n\nRegards, John", Proceed("Hello\n"));
+		}
+
+		[Fact]
+		public void ExistingDisclaimerIsSkipped()
+		{
+			m_action.RtfTemplates.Top.Visible = false;
+			m_action.Options.Bottom.DoNotInsertIfAlreadyExists = true;
+			Assert.Equal("Hello\nRegards,\nJohn", Proceed("Hello\nRegards,\nJohn"));
+			Assert.Equal(0, m_message.m_iBodyWrites);
+		}
+
+		[Fact]
+		public void BottomGoesAfterTheReplyText()
+		{
+			m_action.RtfTemplates.Top.Visible = false;
+			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.ioAfterReplayText;
+			Assert.Equal("Thanks\nRegards, John> old", Proceed("Thanks\n> old"));
+		}
+	}
+
+	public class CDisclaimerPositionFinderTests
+	{
+		[Theory]
+		[InlineData("Thanks\n\nOn Mon, 5 May 2030, Ann wrote:\n> hi", 8)]
+		[InlineData("Thanks\nFrom: Ann\nSent: Monday\nTo: Bob\n\nhi", 7)]
+		[InlineData("Thanks\n> hi\n-----Original Message-----", 7)]
+		[InlineData("A new message\nFrom: me", -1)]
+		public void FindsWhereTheQuoteBeginsInText(string strText, int iPosition)
+		{
+			CDisclaimerPositionFinderResult result = new CDisclaimerPositionFinderPureText(new CTestLogFile()).Proceed(strText);
+			Assert.Equal(iPosition, (result == null) ? -1 : result.Position);
+		}
+
+		[Theory]
+		[InlineData("<p>Thanks</p><div class=\"gmail_quote\">On..</div>", 13)]
+		[InlineData("<p>Thanks</p><p><span>-----Original Message-----</span></p>", 13)]
+		[InlineData("<p>Thanks</p>", -1)]
+		public void FindsWhereTheQuoteBeginsInHtml(string strHtml, int iPosition)
+		{
+			CDisclaimerPositionFinderResult result = new CDisclaimerPositionFinderHtml(new CTestLogFile()).Proceed(strHtml);
+			Assert.Equal(iPosition, (result == null) ? -1 : result.Position);
+		}
+	}
+
+	public class CTXControlRtfConverterTests
+	{
+		[Fact]
+		public void ConvertsRtfToHtml()
+		{
+			using (CTXControlRtfConverter converter = new CTXControlRtfConverter())
+			{
+				converter.PutRTF(CTemplates.Rtf("Hello & <world>\nBye"));
+				string strHtml = converter.GetHtml();
+				Assert.Contains("Hello &amp; &lt;world&gt;", strHtml);
+				Assert.Contains("Bye", strHtml);
+				Assert.Contains("Bye", converter.GetRTF());
+
+				converter.PutText("plain");
+				Assert.Contains("plain", converter.GetHtml());
+			}
+		}
+	}
+}
