@@ -5,6 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using ES.Lib;
+using CSettingsSerializationBinder = Common.CSerializationLegacyVersionBinder;
 
 namespace EmailSignatures.SettingsServer.Lib
 {

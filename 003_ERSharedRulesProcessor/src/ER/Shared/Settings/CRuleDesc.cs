@@ -1,11 +1,13 @@
 using System;
+using System.Collections.Generic;
+using ER.Shared.Settings.Actions;
 using ER.Shared.Settings.Scheduler;
 
 namespace ER.Shared.Settings
 {
 	/// <summary>
-	/// One rule: when it applies (schedule, conditions, exceptions) and whether processing goes on
-	/// after it.
+	/// One rule: when it applies (schedule, conditions, exceptions), what it does (actions) and
+	/// whether processing goes on after it.
 	/// </summary>
 	[Serializable]
 	public class CRuleDesc
@@ -18,6 +20,7 @@ namespace ER.Shared.Settings
 		private CRuleConditionsContainer m_exceptions = new CRuleConditionsContainer();
 		private CRuleProcessingOptions m_optionsIfApplied = new CRuleProcessingOptions();
 		private CRuleProcessingOptions m_optionsIfSkipped = new CRuleProcessingOptions();
+		private List<IRuleActionDesc> m_actions = new List<IRuleActionDesc>();
 
 		public string Name
 		{
@@ -65,6 +68,14 @@ namespace ER.Shared.Settings
 		public CRuleProcessingOptions ProcessingOptionsIfSkipped
 		{
 			get { return m_optionsIfSkipped; }
+		}
+
+		/// <summary>
+		/// What the rule does to the messages it applies to.
+		/// </summary>
+		public List<IRuleActionDesc> Actions
+		{
+			get { return m_actions; }
 		}
 	}
 
