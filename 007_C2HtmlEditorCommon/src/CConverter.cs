@@ -41,7 +41,7 @@ namespace C2HtmlEditor.Common
                 {
                     CTextFragmentPlaceholder placeholderFragment = (CTextFragmentPlaceholder)fragment;
                     IPlaceholderDesc placeholderDesc = CPlaceholderHelper.PlaceholderFromBlob(placeholderFragment.Blob);
-                    if (placeholderDesc.ExistInFormat(global::Common.EnumMailFormat.PlainText))
+                    if (placeholderDesc.ExistInFormat(global::Common.EnumMailFormat.formatPureText))
                     {
                         String key = Guid.NewGuid().ToString();
                         // A fresh GUID per placeholder keeps keys unique, so Add never throws on
@@ -292,7 +292,7 @@ namespace C2HtmlEditor.Common
 				{
 					string nameData = field.Name;
 					IPlaceholderDesc placeholderDesc = CPlaceholderHelper.PlaceholderFromBlob(nameData);
-					if (placeholderDesc.ExistInFormat(global::Common.EnumMailFormat.Rtf))
+					if (placeholderDesc.ExistInFormat(global::Common.EnumMailFormat.formatRtf))
 					{
 						String key = (Guid.NewGuid()).ToString();
 						plainTextPlaceholders.Add(key, placeholderDesc);

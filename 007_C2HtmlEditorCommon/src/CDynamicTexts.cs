@@ -1,9 +1,7 @@
 using System.Windows.Forms;
-using ER.Shared.Placeholders.Providers;
 using C2Common.Patterns;
 using C2HtmlEditor.Settings;
 using C2HtmlEditor.Common;
-using ER.Shared.Placeholders.Providers.Base;
 
 namespace C2HtmlEditor.Common
 {

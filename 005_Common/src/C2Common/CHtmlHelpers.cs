@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -10,6 +11,8 @@ namespace C2Common
 	public static class CHtmlHelpers
 	{
 		private static Regex m_regexBody = new Regex(@"<body\b[^>]*>(?<body>.*?)(</body\s*>|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+		private static Regex m_regexImageSource = new Regex(@"(?<head><img\b[^>]*?\bsrc\s*=\s*)(?<quote>[""']?)(?<src>[^""'\s>]*)\k<quote>", RegexOptions.IgnoreCase);
+		private static Regex m_regexWebImage = new Regex(@"<img\b[^>]*?\bsrc\s*=\s*[""']?(https?|ftp):[^>]*>", RegexOptions.IgnoreCase);
 		private static Regex m_regexPlaceholderTag = new Regex(@"^<\s*span\b(?=[^>]*\balt\s*=)(?=[^>]*\bclass\s*=\s*[""']?placeholder\b)", RegexOptions.IgnoreCase);
 
 		/// <summary>
@@ -77,6 +80,36 @@ namespace C2Common
 		public static bool IsPlaceholderTag(string strTag)
 		{
 			return m_regexPlaceholderTag.IsMatch(strTag ?? string.Empty);
+		}
+
+		/// <summary>
+		/// Removes the pictures whose source is a web address (http, https or ftp); what remains
+		/// takes its pictures from files or data: URIs.
+		/// </summary>
+		public static string RemoveWebImage(string strHtml)
+		{
+			return m_regexWebImage.Replace(strHtml ?? string.Empty, string.Empty);
+		}
+
+		/// <summary>
+		/// Makes each relative picture source absolute against strBaseUrl (the address of the
+		/// document, so a relative source is taken from its folder); a file comes out as a local
+		/// path. Absolute sources and data: URIs stay as they are.
+		/// </summary>
+		public static string ReplaceImagesPathToAbsolute(string strHtml, string strBaseUrl)
+		{
+			Uri baseUri = new Uri(strBaseUrl);
+			return m_regexImageSource.Replace(strHtml ?? string.Empty, delegate(Match match)
+			{
+				string strSource = match.Groups["src"].Value;
+				Uri uri;
+				if (strSource.Length == 0 || Path.IsPathRooted(strSource) || Uri.TryCreate(strSource, UriKind.Absolute, out uri))
+					return match.Value;
+
+				uri = new Uri(baseUri, strSource);
+				string strQuote = match.Groups["quote"].Value;
+				return match.Groups["head"].Value + strQuote + (uri.IsFile ? uri.LocalPath : uri.AbsoluteUri) + strQuote;
+			});
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ER.Shared.Common;
 
 namespace C2HtmlEditor.Common.Descriptiors
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using ER.Shared.Common;
 
 namespace C2HtmlEditor.Common.Objects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ER.Shared.Html;
 using ER.Shared.HtmlDom;
-using ER.Shared.Placeholders.Prototypes;
 using C2Common;
 using ER.Shared.Placeholders.Utils;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using ER.Shared.Html;
 using ER.Shared.HtmlDom;
-using ER.Shared.Placeholders.Prototypes;
 using C2Common;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
