@@ -13,8 +13,9 @@ namespace Tests.EditorCommon
 {
 	/// <summary>
 	/// The dialogs, shown for real (an X display is needed) and driven through their controls;
-	/// one class, so they never run side by side.
+	/// in the dialogs' collection, so no two dialogs run side by side.
 	/// </summary>
+	[Collection("Dialogs")]
 	public class CDialogsTests
 	{
 		private class CUrls : IEditorStartupConfigUrls
