@@ -10,6 +10,7 @@ namespace C2HtmlEditor.UI
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.radTabStrip1 = new Telerik.WinControls.UI.RadTabStrip();
             this.m_wndTabGeneral = new Telerik.WinControls.UI.TabItem();
             this.m_wndTabBackground = new Telerik.WinControls.UI.TabItem();
