@@ -18,7 +18,7 @@ namespace ER.Shared.RulesProcessor.Parser
 	{
 		private static Regex m_regexSpan = new Regex(@"<\s*(?<close>/)?\s*span\b[^>]*>", RegexOptions.IgnoreCase);
 		private static Regex m_regexBlob = new Regex(@"alt=[""']?(?<blob>[^""'\s]*)['""]?", RegexOptions.IgnoreCase);
-		private static Regex m_regexImage = new Regex(@"(?<pre><img\b[^>]*?\bsrc\s*=\s*)(?<q>[""'])(?<src>[^""']*)\k<q>", RegexOptions.IgnoreCase);
+		internal static Regex m_regexImage = new Regex(@"(?<pre><img\b[^>]*?\bsrc\s*=\s*)(?<q>[""'])(?<src>[^""']*)\k<q>", RegexOptions.IgnoreCase);
 
 		private string m_strHtmlBaseUrl;
 		private CContentImagesContainer m_contentImages;
@@ -124,19 +124,9 @@ namespace ER.Shared.RulesProcessor.Parser
 		/// </summary>
 		private string ProcessImage(string strSrc)
 		{
-			if (Regex.IsMatch(strSrc, @"^(https?|data|cid|mailto):", RegexOptions.IgnoreCase))
+			string strPath = GetImagePath(m_strHtmlBaseUrl, strSrc);
+			if (strPath == null)
 				return strSrc;
-
-			string strPath = strSrc;
-			if (strSrc.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
-			{
-				strPath = new Uri(strSrc).LocalPath;
-			}
-			else if (!Path.IsPathRooted(strSrc) && !string.IsNullOrEmpty(m_strHtmlBaseUrl))
-			{
-				string strBaseDir = Directory.Exists(m_strHtmlBaseUrl) ? m_strHtmlBaseUrl : Path.GetDirectoryName(m_strHtmlBaseUrl);
-				strPath = Path.GetFullPath(Path.Combine(strBaseDir, WebUtility.UrlDecode(strSrc)));
-			}
 
 			if (m_contentImages == null)
 				return strPath;
@@ -144,6 +134,24 @@ namespace ER.Shared.RulesProcessor.Parser
 			string strContentId = m_contentImages.MakeContentIdUnique(Path.GetFileName(strPath));
 			m_contentImages.Add(new CContentAttachmentDesc(strPath, strContentId));
 			return "cid:" + strContentId;
+		}
+
+		/// <summary>
+		/// The local file a picture's source names, resolved against the template's file (or
+		/// folder); null for web, data and content-id sources. A relative source stays as it is
+		/// when there is no base.
+		/// </summary>
+		internal static string GetImagePath(string strHtmlBaseUrl, string strSrc)
+		{
+			if (Regex.IsMatch(strSrc, @"^(https?|data|cid|mailto):", RegexOptions.IgnoreCase))
+				return null;
+			if (strSrc.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
+				return new Uri(strSrc).LocalPath;
+			if (Path.IsPathRooted(strSrc) || string.IsNullOrEmpty(strHtmlBaseUrl))
+				return strSrc;
+
+			string strBaseDir = Directory.Exists(strHtmlBaseUrl) ? strHtmlBaseUrl : Path.GetDirectoryName(strHtmlBaseUrl);
+			return Path.GetFullPath(Path.Combine(strBaseDir, WebUtility.UrlDecode(strSrc)));
 		}
 	}
 }

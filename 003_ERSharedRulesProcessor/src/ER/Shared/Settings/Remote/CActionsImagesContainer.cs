@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using C2Common.Multimethods;
+using ER.Shared.RulesProcessor.Parser;
 using ER.Shared.Settings.Actions;
 
 namespace ER.Shared.Settings.Remote
@@ -19,8 +19,6 @@ namespace ER.Shared.Settings.Remote
 	[Serializable]
 	public class CActionsImagesContainer : ISerializable
 	{
-		private static Regex m_regexImage = new Regex(@"(?<pre><img\b[^>]*?\bsrc\s*=\s*)(?<q>[""'])(?<src>[^""']*)\k<q>", RegexOptions.IgnoreCase);
-
 		/// <summary>
 		/// Picture bytes by the full path they were read from on the server.
 		/// </summary>
@@ -98,7 +96,7 @@ namespace ER.Shared.Settings.Remote
 		{
 			foreach (CDisclaimerTemplateDescHtml template in GetHtmlTemplates(action))
 			{
-				foreach (Match match in m_regexImage.Matches(template.TemplateText))
+				foreach (Match match in CParserHtml.m_regexImage.Matches(template.TemplateText))
 				{
 					string strPath = GetImagePath(template.TemplateFilePath, match.Groups["src"].Value);
 					if (strPath != null && !m_images.ContainsKey(strPath) && File.Exists(strPath))
@@ -118,7 +116,7 @@ namespace ER.Shared.Settings.Remote
 			foreach (CDisclaimerTemplateDescHtml template in GetHtmlTemplates(action))
 			{
 				string strBase = template.TemplateFilePath;
-				template.TemplateText = m_regexImage.Replace(template.TemplateText, delegate(Match match)
+				template.TemplateText = CParserHtml.m_regexImage.Replace(template.TemplateText, delegate(Match match)
 				{
 					string strPath = GetImagePath(strBase, match.Groups["src"].Value);
 					if (strPath == null || !m_images.ContainsKey(strPath))
@@ -157,23 +155,14 @@ namespace ER.Shared.Settings.Remote
 		}
 
 		/// <summary>
-		/// The local file a picture's source names, resolved against the template's file (or folder)
-		/// as CParserHtml resolves it; null for web, data and content-id sources and for a relative
+		/// The local file a picture's source names, as CParserHtml resolves it against the
+		/// template's file (or folder); null for web, data and content-id sources and for a relative
 		/// source without a base.
 		/// </summary>
 		private static string GetImagePath(string strBase, string strSrc)
 		{
-			if (Regex.IsMatch(strSrc, @"^(https?|data|cid|mailto):", RegexOptions.IgnoreCase))
-				return null;
-			if (strSrc.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
-				return new Uri(strSrc).LocalPath;
-			if (Path.IsPathRooted(strSrc))
-				return strSrc;
-			if (string.IsNullOrEmpty(strBase))
-				return null;
-
-			string strBaseDir = Directory.Exists(strBase) ? strBase : Path.GetDirectoryName(strBase);
-			return Path.GetFullPath(Path.Combine(strBaseDir, WebUtility.UrlDecode(strSrc)));
+			string strPath = CParserHtml.GetImagePath(strBase, strSrc);
+			return (strPath != null && Path.IsPathRooted(strPath)) ? strPath : null;
 		}
 	}
 }
