@@ -73,6 +73,7 @@ namespace EmailSignatures.SettingsServer.Lib
 
 						slog.AppendLine(string.Format("Loading settings from {0}:{1}. Success.", strServer, iPort));
 
+						bErrorOnLoading = false;
 						break;
 					}
 				}

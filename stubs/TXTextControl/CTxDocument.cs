@@ -120,7 +120,8 @@ namespace TXTextControl
 		}
 
 		/// <summary>
-		/// The text without its pictures, paragraphs ending in "\n".
+		/// The text with each picture as one U+FFFC character, so that its positions are the
+		/// selection's; paragraphs end in "\n".
 		/// </summary>
 		public string Text
 		{
@@ -129,7 +130,7 @@ namespace TXTextControl
 
 		public string GetText(int iStart, int iLength)
 		{
-			return m_text.ToString(iStart, iLength).Replace(PICTURE.ToString(), string.Empty);
+			return m_text.ToString(iStart, iLength);
 		}
 
 		public char LastChar
@@ -183,7 +184,7 @@ namespace TXTextControl
 				case StringStreamType.HTMLFormat:
 					return CHtmlWriter.Write(this, settings.HTMLBodyOnly);
 				default:
-					return Text.Replace("\n", "\r\n");
+					return Text.Replace(PICTURE.ToString(), string.Empty).Replace("\n", "\r\n");
 			}
 		}
 

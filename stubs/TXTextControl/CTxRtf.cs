@@ -71,7 +71,8 @@ namespace TXTextControl
 	/// Reads groups, control words and symbols, \'hh (in the \ansicpg code page) and \uN escapes.
 	/// Destinations that hold no text (font and colour tables, styles, info, headers, unknown \*
 	/// groups) are skipped. A \field becomes a text field named by its instruction, over its
-	/// result's text; a \pict becomes a picture when its hex data is one.
+	/// result's text; a HYPERLINK field is a link, not a text field, and is read as its result's
+	/// text alone. A \pict becomes a picture when its hex data is one.
 	/// </summary>
 	internal class CRtfReader
 	{
@@ -158,7 +159,8 @@ namespace TXTextControl
 
 		private void EndGroup(CGroup parent)
 		{
-			if (m_group.Field != null && m_group.Field != parent.Field && m_group.Field.iResultStart >= 0)
+			if (m_group.Field != null && m_group.Field != parent.Field && m_group.Field.iResultStart >= 0
+				&& !m_group.Field.Instruction.ToString().TrimStart().StartsWith("HYPERLINK", StringComparison.OrdinalIgnoreCase))
 			{
 				TextField field = new TextField { Name = m_group.Field.Instruction.ToString() };
 				m_document.AddField(field, m_group.Field.iResultStart, m_document.Length - m_group.Field.iResultStart);

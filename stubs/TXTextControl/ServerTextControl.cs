@@ -73,7 +73,8 @@ namespace TXTextControl
 		}
 
 		/// <summary>
-		/// The document's text without its pictures; setting it replaces the whole document.
+		/// The document's text, a picture counting as one character; setting it replaces the whole
+		/// document.
 		/// </summary>
 		public string Text
 		{

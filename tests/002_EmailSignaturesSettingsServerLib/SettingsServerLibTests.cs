@@ -72,7 +72,7 @@ namespace Tests.SettingsServerLib
 		}
 
 		/// <summary>
-		/// A server that fails stays in the report, whether a later one answers or none does.
+		/// A server that fails stays in the report; its error is listed only when no server answers.
 		/// </summary>
 		[Theory]
 		[InlineData(true)]
@@ -86,9 +86,11 @@ namespace Tests.SettingsServerLib
 				strReport = Load(iPort, "no-such-server.invalid", "localhost");
 			}
 
-			Assert.Contains(string.Format("no-such-server.invalid:{0}: ", iPort), strReport);
-			Assert.Contains(string.Format("Make sure that the same version of {0} is installed", CProductConfig.ProductName), strReport);
+			Assert.Contains(string.Format("Loading settings from no-such-server.invalid:{0}", iPort), strReport);
 			Assert.Equal(bSecondAnswers, strReport.Contains(string.Format("localhost:{0}. Success.", iPort)));
+			Assert.Equal(!bSecondAnswers, strReport.Contains("Failed to load settings"));
+			Assert.Equal(!bSecondAnswers, strReport.Contains(string.Format("Make sure that the same version of {0} is installed", CProductConfig.ProductName)));
+			Assert.Equal(!bSecondAnswers, strReport.Contains(string.Format("no-such-server.invalid:{0}: ", iPort)));
 			Assert.Equal(!bSecondAnswers, strReport.Contains(string.Format("localhost:{0}: ", iPort)));
 			Assert.Equal(bSecondAnswers, m_rules != null);
 			Assert.Equal(bSecondAnswers, m_settingsUpdatingServer != null);

@@ -49,7 +49,7 @@ namespace Tests.RulesProcessor
 
 			text.Load(strTemplate, "/templates/bottom.htm", m_sender, m_message, images, m_context.Services);
 
-			Assert.Equal("<p>Q&amp;A &#233; <span>&#xfc;</span><img src=\"cid:logo.png\"><img src=\"http://host/a.png\"></p><i>demo</i><br>", text.Value);
+			Assert.Equal("<p>Q&amp;A &#xe9; <span>&#xfc;</span><img src=\"cid:logo.png\"><img src=\"http://host/a.png\"></p><i>demo</i><br>", text.Value);
 			CContentAttachmentDesc image = images.GetAllItems().Single();
 			Assert.Equal(Path.GetFullPath("/templates/Images/logo.png"), image.FilePath);
 			Assert.Equal("logo.png", image.ContentID);

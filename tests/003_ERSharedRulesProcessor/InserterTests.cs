@@ -86,6 +86,24 @@ namespace Tests.RulesProcessor
 			Assert.Equal("<html><body><p>New</p>Regards, John<br></body></html>", Proceed("<html><body><p>New</p></body></html>"));
 		}
 
+		/// <summary>
+		/// Outlook desktop, Thunderbird and Outlook on the web: the signature goes where "@" stands.
+		/// </summary>
+		[Fact]
+		public void BottomGoesBeforeTheCommonReplyHeaders()
+		{
+			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.ioAfterReplayText;
+			string[] bodies = {
+				"<p class=MsoNormal>Thanks.</p>@<div style=\"border:none;border-top:solid #E1E1E1 1.0pt;padding:3.0pt 0cm 0cm 0cm\"><p class=MsoNormal><b>From:</b> Ann<br><b>Sent:</b> Monday<br><b>Subject:</b> Plan</p></div><p class=MsoNormal>Does the plan work?</p>",
+				"<p>Thanks.</p>@<div class=\"moz-cite-prefix\">On 07.01.2030 09:12, Ann wrote:<br></div><blockquote type=\"cite\">Plan?</blockquote>",
+				"<div>Thanks.</div>@<hr style=\"display:inline-block;width:98%\" tabindex=\"-1\"><div id=\"divRplyFwdMsg\"><b>From:</b> Ann<br><b>Sent:</b> Monday</div><div>Plan?</div>" };
+			foreach (string strBody in bodies)
+			{
+				Assert.Equal("<html><body>" + strBody.Replace("@", "Regards, John<br>") + "</body></html>",
+					Proceed("<html><body>" + strBody.Replace("@", "") + "</body></html>"));
+			}
+		}
+
 		[Fact]
 		public void LineBreaksForMultiDisclaimersAndBodiesWithoutTags()
 		{
@@ -203,6 +221,26 @@ namespace Tests.RulesProcessor
 			m_action.RtfTemplates.Top.Visible = false;
 			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.ioAfterReplayText;
 			Assert.Equal("Thanks\nRegards, John> old", Proceed("Thanks\n> old"));
+		}
+
+		[Fact]
+		public void BottomGoesAfterTheReplyTextHoldingAPicture()
+		{
+			m_action.RtfTemplates.Top.Visible = false;
+			Set(m_action.RtfTemplates.Bottom, CTemplates.Rtf("Best regards,\n"));
+			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.ioAfterReplayText;
+			string strPng;
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1, 1))
+			using (MemoryStream png = new MemoryStream())
+			{
+				bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+				strPng = string.Concat(png.ToArray().Select(b => b.ToString("x2")));
+			}
+			m_message.m_strBody = @"{\rtf1 Fine {\pict\pngblip " + strPng + @"} by me.\par\par -----Original Message-----\par From: Ann\par Plan?\par}";
+
+			new CDisclaimerInserterRtf(m_context, m_action, m_message).Proceed();
+
+			Assert.Equal("Fine \uFFFC by me.\n\nBest regards,\n-----Original Message-----\nFrom: Ann\nPlan?\n", CTemplates.Text(m_message.m_strBody));
 		}
 	}
 

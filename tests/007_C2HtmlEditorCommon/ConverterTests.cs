@@ -109,12 +109,23 @@ namespace Tests.EditorCommon
 				Assert.Contains("picture1.png", CConverter.ConvertFromTxControlToHtmlFormat(strRtf, StringStreamType.RichTextFormat, strBase));
 				Assert.True(File.Exists(Path.Combine(strDir, "Images", "picture1.png")));
 
-				Assert.Contains(@"\pict", CConverter.ConvertFromHtmlToTxControlFormat(strHtml, StringStreamType.RichTextFormat, strBase));
+				File.Copy(Path.Combine(strDir, "Images", "picture1.png"), Path.Combine(strDir, "company logo.png"));
+				string strBack = CConverter.ConvertFromHtmlToTxControlFormat(strHtml + "<img src=\"company logo.png\">", StringStreamType.RichTextFormat, strBase);
+				Assert.Equal(2, strBack.Split(new[] { @"\pict" }, StringSplitOptions.None).Length - 1);
 			}
 			finally
 			{
 				Directory.Delete(strDir, true);
 			}
+		}
+
+		[Fact]
+		public void RtfLinkIsTextAndNotAField()
+		{
+			CPlaceholderMessageSubject subject = new CPlaceholderMessageSubject();
+			string strRtf = @"{\rtf1 Visit {\field{\*\fldinst HYPERLINK ""http://www.example.com""}{\fldrslt www.example.com}} " + RtfField(subject) + "}";
+
+			Assert.Equal("Visit www.example.com " + Span(subject), CConverter.ConvertFromTxControlToHtmlFormat(strRtf, StringStreamType.RichTextFormat));
 		}
 	}
 

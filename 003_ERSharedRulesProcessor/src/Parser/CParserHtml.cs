@@ -115,7 +115,9 @@ namespace ER.Shared.RulesProcessor.Parser
 			CPlaceholderValueString value = calculator.Result as CPlaceholderValueString;
 			if (value == null)
 				return string.Empty;
-			return (value.Format == EnumMailFormat.formatHtml) ? value.Text : WebUtility.HtmlEncode(value.Text);
+			// only markup characters are escaped: the rest is left to the disclaimer's entity pass
+			return (value.Format == EnumMailFormat.formatHtml) ? value.Text
+				: value.Text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
 		}
 
 		/// <summary>

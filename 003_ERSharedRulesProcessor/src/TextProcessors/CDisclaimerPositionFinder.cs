@@ -87,17 +87,28 @@ namespace ER.Shared.RulesProcessor.TextProcessors
 
 	/// <summary>
 	/// In HTML a quote begins at the reply header block mail clients write (Outlook's
-	/// divRplyFwdMsg, a gmail_quote), a blockquote, or the paragraph or block holding an
-	/// "Original Message" separator.
+	/// divRplyFwdMsg, a gmail_quote), a blockquote, the paragraph or block holding an
+	/// "Original Message" separator, the block holding a "From:" header line followed by a
+	/// "Sent:" or "Date:" line, the block holding an "On ... wrote:" line, or a separator rule
+	/// (&lt;hr&gt;) right before such a reply header. Markup and &amp;nbsp; between the words
+	/// don't count.
 	/// </summary>
 	public class CDisclaimerPositionFinderHtml : CDisclaimerPositionFinder
 	{
+		private const string MARKUP = @"(\s|&nbsp;|<[^>]*>)*";
+		private const string LINE = @"([^<]|<(?!br\b|/?(p|div)\b)[^>]*>){1,300}?";
+		private const string REPLY_HEADER = @"<div\b[^>]*\bid=[""']?divRplyFwdMsg\b[^>]*>";
+		private const string FROM_HEADER = @"<(p|div)\b[^>]*>" + MARKUP + "From:" + LINE + @"(<br\b[^>]*>|</(p|div)>)" + MARKUP + "(Sent|Date):";
+
 		public CDisclaimerPositionFinderHtml(IC2LogFile2 logFile)
 			: base(logFile,
-				@"<div\b[^>]*\bid=[""']?divRplyFwdMsg\b[^>]*>",
+				REPLY_HEADER,
 				@"<div\b[^>]*\bclass=[""']?gmail_quote\b[^>]*>",
 				@"<blockquote\b[^>]*>",
-				@"<(p|div)\b[^>]*>(\s|&nbsp;|<[^>]*>)*-{2,}\s*Original Message\s*-{2,}")
+				@"<(p|div)\b[^>]*>" + MARKUP + @"-{2,}\s*Original Message\s*-{2,}",
+				FROM_HEADER,
+				@"<(p|div)\b[^>]*>" + MARKUP + @"On\s" + LINE + "wrote:",
+				@"<hr\b[^>]*>(?=(\s|&nbsp;|<br\b[^>]*>)*(" + REPLY_HEADER + "|" + FROM_HEADER + "))")
 		{
 		}
 	}

@@ -11,7 +11,7 @@ namespace C2Common
 	public static class CHtmlHelpers
 	{
 		private static Regex m_regexBody = new Regex(@"<body\b[^>]*>(?<body>.*?)(</body\s*>|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-		private static Regex m_regexImageSource = new Regex(@"(?<head><img\b[^>]*?\bsrc\s*=\s*)(?<quote>[""']?)(?<src>[^""'\s>]*)\k<quote>", RegexOptions.IgnoreCase);
+		private static Regex m_regexImageSource = new Regex(@"(?<head><img\b[^>]*?\bsrc\s*=\s*)(?:(?<quote>[""'])(?<src>.*?)\k<quote>|(?<src>[^""'\s>]*))", RegexOptions.IgnoreCase);
 		private static Regex m_regexWebImage = new Regex(@"<img\b[^>]*?\bsrc\s*=\s*[""']?(https?|ftp):[^>]*>", RegexOptions.IgnoreCase);
 		private static Regex m_regexPlaceholderTag = new Regex(@"^<\s*span\b(?=[^>]*\balt\s*=)(?=[^>]*\bclass\s*=\s*[""']?placeholder\b)", RegexOptions.IgnoreCase);
 
