@@ -90,6 +90,7 @@ namespace Tests.RulesProcessor
 			text.Load("", m_sender, m_message, m_context.Services);
 			Assert.Equal("[demo]", CTemplates.Text(text.Value));
 
+			text.AddDemoMarker = false;
 			text.Load(strTemplate, null, m_message, m_context.Services);
 			Assert.Equal(strTemplate, text.Value);
 		}

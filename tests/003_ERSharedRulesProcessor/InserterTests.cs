@@ -224,6 +224,24 @@ namespace Tests.RulesProcessor
 		}
 
 		[Fact]
+		public void AttachmentFileNameFieldsTakeTheProcessedAttachments()
+		{
+			m_action.RtfTemplates.Top.Visible = false;
+			Set(m_action.RtfTemplates.Bottom, CTemplates.Rtf("Attached: ", new CPlaceholderMessageAttachmentFilename(),
+				new CPlaceholderRtOpenTag(), " and ", new CPlaceholderMessageAttachmentFilename(), new CPlaceholderRtCloseTag()));
+			m_message.m_attachments.Add(new CTestAttachment("report.pdf", "/files/report.pdf"));
+			Assert.Equal("Hello\nAttached: report.pdf", Proceed("Hello\n"));
+		}
+
+		[Fact]
+		public void UnknownSenderStillGetsTheDemoMarker()
+		{
+			m_context.m_cache.Clear();
+			m_context.m_markers.AddMarkers = true;
+			Assert.Equal("TOPHello\nRegards, {First Name}[demo]", Proceed("Hello\n"));
+		}
+
+		[Fact]
 		public void BottomGoesAfterTheReplyTextHoldingAPicture()
 		{
 			m_action.RtfTemplates.Top.Visible = false;

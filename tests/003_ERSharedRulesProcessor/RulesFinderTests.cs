@@ -42,6 +42,7 @@ namespace Tests.RulesProcessor
 			inactive.Active = false;
 			rules.Add(inactive);
 			CRuleDesc vetoed = Rule("vetoed");
+			vetoed.Exceptions.Add(new CTestCondition("e0", false));
 			vetoed.Exceptions.Add(new CTestCondition("e1", true));
 			rules.Add(vetoed);
 			CRuleDesc notVetoed = Rule("notVetoed");

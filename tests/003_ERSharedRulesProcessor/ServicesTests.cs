@@ -10,7 +10,7 @@ namespace Tests.RulesProcessor
 {
 	public class CServiceQRImagesTests : IDisposable
 	{
-		private class CConfig : CTestConfig, IServiceCommonConfig
+		internal class CConfig : CTestConfig, IServiceCommonConfig
 		{
 			public string m_strProductName = "QRTests-" + Guid.NewGuid().ToString("N");
 			string IServiceCommonConfig.ProductName { get { return m_strProductName; } }
@@ -51,6 +51,29 @@ namespace Tests.RulesProcessor
 			service = Create();
 			Assert.False(File.Exists(strOldPath));
 			Assert.Null(service.GetQRItem("old25"));
+		}
+	}
+
+	public class CServiceCountersTests : IDisposable
+	{
+		private CServiceQRImagesTests.CConfig m_config = new CServiceQRImagesTests.CConfig();
+
+		public void Dispose()
+		{
+			Directory.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), m_config.m_strProductName), true);
+		}
+
+		[Fact]
+		public void CountersGoOnAfterARestart()
+		{
+			CServiceCounters counters = new CServicesContainerImpl(m_config).GetService<CServiceCounters>();
+			counters.IncrementWithoutReset();
+			counters.IncrementWithoutReset();
+			long lUnique = counters.IncrementUnique();
+
+			CServiceCounters restarted = new CServicesContainerImpl(m_config).GetService<CServiceCounters>();
+			Assert.Equal(3, restarted.IncrementWithoutReset());
+			Assert.NotEqual(lUnique, restarted.IncrementUnique());
 		}
 	}
 

@@ -43,13 +43,14 @@ namespace ER.Shared.RulesProcessor.Actions
 
             try
             {
-                // Without user data the raw template is returned and, unlike the plain-text class,
-                // no demo marker is added.
+                // Without user data the template's fields stay as they are and, as in the
+                // plain-text class, the demo marker is still added.
                 if (null == userData)
                 {
-                    m_logFile.LogInfoMessage("No data passed to loader. Exiting.", EnumC2LogFileLevel.medium);
+                    m_logFile.LogInfoMessage("No data passed to loader. Fields are not replaced.", EnumC2LogFileLevel.medium);
                     m_strDisclaimer = strDisclaimer;
-                    return;
+                    if (!m_bAddDemoMarker)
+                        return;
                 }
 
                 m_logFile.LogInfoMessage("Creating RTF processor.", EnumC2LogFileLevel.medium);
@@ -72,7 +73,8 @@ namespace ER.Shared.RulesProcessor.Actions
                     processor.PutRTF(strDisclaimer);
                     m_logFile.LogInfoMessage("Replacing placeholders.", EnumC2LogFileLevel.medium);
 
-					processor.ReplacePlaceHolders(new CParserParams(userData, message, m_logFile, services), placeholdersCalculator);
+					if (null != userData)
+						processor.ReplacePlaceHolders(new CParserParams(userData, message, m_logFile, services), placeholdersCalculator);
 
                     if (m_bAddDemoMarker)
                     {

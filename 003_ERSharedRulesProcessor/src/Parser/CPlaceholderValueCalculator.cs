@@ -27,6 +27,11 @@ namespace ER.Shared.RulesProcessor.Parser
 	{
 	public class CPlaceholderValueCalculator : IPlaceholderValueCalculator
 		{
+		/// <summary>
+		/// The attachment file name field's value; CRtfProcessor puts the file name in its place.
+		/// </summary>
+		public const string ATTACHMENT_FILENAME_MARKER = "{7C0E590B-45FC-4a6f-85CF-9975A5A5CBFB}";
+
 		#region Protected data members
 		protected CParserParams m_sParams;
 		protected IPlaceholderValue m_result;
@@ -551,7 +556,7 @@ namespace ER.Shared.RulesProcessor.Parser
 		protected void Proceed(CPlaceholderMessageAttachmentFilename placeholder)
 			{
 			//implemented in the richtext processor. Only need the value placeholder here		
-			m_result = new CPlaceholderValueString("{7C0E590B-45FC-4a6f-85CF-9975A5A5CBFB}");
+			m_result = new CPlaceholderValueString(ATTACHMENT_FILENAME_MARKER);
 			}
 
 		protected void Proceed(CPlaceholderMessageAttachmentsFilenames placeholder)

@@ -107,9 +107,10 @@ namespace ER.Shared.RulesProcessor.RTF
 		}
 
 		/// <summary>
-		/// Replaces each field carrying a placeholder by the placeholder's value. A range opened by
-		/// an RT open tag and closed by an RT close tag is dropped whole when a field in it came
-		/// out empty.
+		/// Replaces each field carrying a placeholder by the placeholder's value. The attachment
+		/// file name fields take the message's processed attachments in order, empty when none is
+		/// left. A range opened by an RT open tag and closed by an RT close tag is dropped whole
+		/// when a field in it came out empty.
 		/// </summary>
 		public void ReplacePlaceHolders(CParserParams sParams, IPlaceholderValueCalculator placeholdersCalculator)
 		{
@@ -117,13 +118,22 @@ namespace ER.Shared.RulesProcessor.RTF
 			m_caller.ExecuteAction(delegate(object param)
 			{
 				List<CRtfPlaceholderEx> placeholders = new List<CRtfPlaceholderEx>();
+				IEnumerator<IProcessedAttachment> attachments = null;
 				foreach (TextField field in m_control.TextFields)
 				{
 					IPlaceholderDesc placeholder = CPlaceholderHelper.PlaceholderFromBlob(field.Name);
 					if (placeholder == null)
 						continue;
 					calculator.Proceed(placeholder);
-					placeholders.Add(new CRtfPlaceholderEx(field, placeholder, calculator.Result));
+					IPlaceholderValue value = calculator.Result;
+					CPlaceholderValueString marker = value as CPlaceholderValueString;
+					if (marker != null && marker.Text == CPlaceholderValueCalculator.ATTACHMENT_FILENAME_MARKER)
+					{
+						if (attachments == null)
+							attachments = sParams.Message.ProcessedAttachments.GetEnumerator();
+						value = new CPlaceholderValueString(attachments.MoveNext() ? attachments.Current.FileName : string.Empty);
+					}
+					placeholders.Add(new CRtfPlaceholderEx(field, placeholder, value));
 				}
 
 				// drop the ranges whose fields came out empty, the later ones first

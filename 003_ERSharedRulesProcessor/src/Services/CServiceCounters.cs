@@ -1,43 +1,81 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
 using Common;
 
 namespace ER.Shared.RulesProcessor.Services
 {
 	/// <summary>
-	/// The counters the counter and unique-number fields take their values from.
+	/// The counters the counter and unique-number fields take their values from. They are kept in
+	/// Counters.xml in the product's application-data folder: read in Create and written after
+	/// each increment, so they go on after a restart.
 	/// </summary>
 	public class CServiceCounters : IService
 	{
 		private CCountersContainer m_counters = new CCountersContainer();
+		private string m_strFilePath;
 
 		public long IncrementWithoutReset()
 		{
-			return m_counters.notReset.Increment();
+			return Store(m_counters.notReset.Increment());
 		}
 
 		public long IncrementDaily()
 		{
-			return m_counters.daily.Increment();
+			return Store(m_counters.daily.Increment());
 		}
 
 		public long IncrementMonthly()
 		{
-			return m_counters.monthly.Increment();
+			return Store(m_counters.monthly.Increment());
 		}
 
 		public long IncrementAnnually()
 		{
-			return m_counters.annually.Increment();
+			return Store(m_counters.annually.Increment());
 		}
 
 		public long IncrementUnique()
 		{
-			return m_counters.unique.Increment();
+			return Store(m_counters.unique.Increment());
+		}
+
+		/// <summary>
+		/// Writes all counters and gives back the value.
+		/// </summary>
+		private long Store(long lValue)
+		{
+			lock (m_counters)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(m_strFilePath));
+				using (FileStream stream = File.Create(m_strFilePath))
+				{
+					new XmlSerializer(typeof(CCountersContainer)).Serialize(stream, m_counters);
+				}
+			}
+			return lValue;
 		}
 
 		#region IService Members
 
+		/// <summary>
+		/// A missing or unreadable file starts the counters at 0.
+		/// </summary>
 		public void Create(IServicesContainer parentContainer)
 		{
+			IServiceCommonConfig serviceConfig = parentContainer.FindService<IServiceCommonConfig>();
+			string strFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), serviceConfig.ProductName);
+			m_strFilePath = Path.Combine(strFolder, "Counters.xml");
+			try
+			{
+				using (FileStream stream = File.OpenRead(m_strFilePath))
+				{
+					m_counters = (CCountersContainer)new XmlSerializer(typeof(CCountersContainer)).Deserialize(stream);
+				}
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		public void Reset()

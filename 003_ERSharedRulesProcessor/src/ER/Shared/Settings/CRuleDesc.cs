@@ -17,7 +17,7 @@ namespace ER.Shared.Settings
 		private bool m_bActive = true;
 		private CRuleSchedule m_schedule = new CRuleSchedule();
 		private CRuleConditionsContainer m_conditions = new CRuleConditionsContainer();
-		private CRuleConditionsContainer m_exceptions = new CRuleConditionsContainer();
+		private CRuleConditionsContainer m_exceptions = new CRuleConditionsContainer { AndMode = false };
 		private CRuleProcessingOptions m_optionsIfApplied = new CRuleProcessingOptions();
 		private CRuleProcessingOptions m_optionsIfSkipped = new CRuleProcessingOptions();
 		private List<IRuleActionDesc> m_actions = new List<IRuleActionDesc>();
