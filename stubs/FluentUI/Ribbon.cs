@@ -9,8 +9,7 @@ namespace FluentUI
 	public enum RibbonButtonStyle
 	{
 		Normal,
-		DropDown,
-		SplitDropDown
+		DropDown
 	}
 
 	/// <summary>

@@ -11,13 +11,13 @@ namespace ThoughtWorks.QRCode.Codec
 	/// </summary>
 	public class QRCodeEncoder
 	{
-		public enum ERROR_CORRECTION { L, M, Q, H }
+		public enum ERROR_CORRECTION { L, M }
 
 		/// <summary>
 		/// QRCoder picks the most compact mode the text allows, so the mode set here is kept but
 		/// does not change the code's content.
 		/// </summary>
-		public enum ENCODE_MODE { ALPHA_NUMERIC, NUMERIC, BYTE }
+		public enum ENCODE_MODE { BYTE }
 
 		public QRCodeEncoder()
 		{

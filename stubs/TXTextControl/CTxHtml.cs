@@ -13,10 +13,10 @@ namespace TXTextControl
 		/// <summary>
 		/// Elements that stand on lines of their own.
 		/// </summary>
-		private static readonly HashSet<string> s_blocks = new HashSet<string> { "p", "div", "h1", "h2", "h3",
+		private static readonly HashSet<string> m_blocks = new HashSet<string> { "p", "div", "h1", "h2", "h3",
 			"h4", "h5", "h6", "li", "tr", "table", "ul", "ol", "blockquote", "pre", "hr", "dl", "dt", "dd" };
 
-		private static readonly HashSet<string> s_skipped = new HashSet<string> { "head", "title", "script", "style" };
+		private static readonly HashSet<string> m_skipped = new HashSet<string> { "head", "title", "script", "style" };
 
 		public static CTxDocument Read(string strHtml)
 		{
@@ -36,7 +36,7 @@ namespace TXTextControl
 				{
 					AppendText(document, ((HtmlTextNode)node).Text, bPre);
 				}
-				else if (node.NodeType != HtmlNodeType.Element || s_skipped.Contains(strName))
+				else if (node.NodeType != HtmlNodeType.Element || m_skipped.Contains(strName))
 				{
 				}
 				else if (strName == "br")
@@ -53,7 +53,7 @@ namespace TXTextControl
 				}
 				else
 				{
-					bool bBlock = s_blocks.Contains(strName);
+					bool bBlock = m_blocks.Contains(strName);
 					if (bBlock)
 					{
 						EndLine(document);

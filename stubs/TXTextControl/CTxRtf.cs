@@ -76,11 +76,11 @@ namespace TXTextControl
 	/// </summary>
 	internal class CRtfReader
 	{
-		private static readonly HashSet<string> s_skipped = new HashSet<string> { "fonttbl", "colortbl",
+		private static readonly HashSet<string> m_skipped = new HashSet<string> { "fonttbl", "colortbl",
 			"stylesheet", "info", "header", "headerl", "headerr", "headerf", "footer", "footerl", "footerr",
 			"footerf", "footnote", "pntext", "listtext", "nonshppict" };
 
-		private static readonly Dictionary<string, char> s_characters = new Dictionary<string, char> {
+		private static readonly Dictionary<string, char> m_characters = new Dictionary<string, char> {
 			{ "par", '\n' }, { "line", '\n' }, { "row", '\n' }, { "tab", '\t' }, { "cell", '\t' },
 			{ "emdash", '\u2014' }, { "endash", '\u2013' }, { "bullet", '\u2022' }, { "lquote", '\u2018' },
 			{ "rquote", '\u2019' }, { "ldblquote", '\u201C' }, { "rdblquote", '\u201D' } };
@@ -236,7 +236,7 @@ namespace TXTextControl
 			char c;
 			if (m_group.Destination == EnumDestination.Skip)
 				return;
-			if (s_characters.TryGetValue(strWord, out c))
+			if (m_characters.TryGetValue(strWord, out c))
 			{
 				Emit(c);
 				return;
@@ -280,7 +280,7 @@ namespace TXTextControl
 				case "shppict":
 					break;
 				default:
-					if (bIgnorable || s_skipped.Contains(strWord))
+					if (bIgnorable || m_skipped.Contains(strWord))
 						m_group.Destination = EnumDestination.Skip;
 					break;
 			}

@@ -40,7 +40,6 @@ namespace TXTextControl
 		/// </summary>
 		public string Text
 		{
-			get { return m_document.GetText(m_iStart, m_iLength); }
 			set { Replace(CTxDocument.FromText(value)); }
 		}
 

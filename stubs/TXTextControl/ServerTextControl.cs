@@ -97,7 +97,6 @@ namespace TXTextControl
 		/// </summary>
 		public InputPosition InputPosition
 		{
-			get { return new InputPosition(m_document.Selection.Start); }
 			set { m_document.Selection.Start = value.TextPosition; }
 		}
 

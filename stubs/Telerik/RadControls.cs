@@ -15,18 +15,14 @@ namespace Telerik.WinControls.UI
 
 		public string ThemeName { get; set; }
 		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
 
 	public class RadButton : Button, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
@@ -36,7 +32,6 @@ namespace Telerik.WinControls.UI
 		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
 		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
@@ -47,7 +42,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadLabel : Label, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public RadLabel()
 		{
@@ -61,19 +55,14 @@ namespace Telerik.WinControls.UI
 		}
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
 
 	public class RadTextBox : TextBox, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
@@ -83,11 +72,8 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadSpinEditor : NumericUpDown
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 	}
 
 	/// <summary>
@@ -95,7 +81,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadRadioButton : RadioButton, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public event StateChangedEventHandler ToggleStateChanged;
 
@@ -109,12 +94,10 @@ namespace Telerik.WinControls.UI
 		{
 			base.OnCheckedChanged(e);
 			if (ToggleStateChanged != null)
-				ToggleStateChanged(this, new StateChangedEventArgs(ToggleState));
+				ToggleStateChanged(this, new StateChangedEventArgs());
 		}
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
@@ -125,37 +108,23 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadCheckBox : CheckBox, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 
 		public event StateChangedEventHandler ToggleStateChanged;
 
 		public ToggleState ToggleState
 		{
-			get
-			{
-				if (CheckState == CheckState.Indeterminate)
-					return ToggleState.Indeterminate;
-				return CheckState == CheckState.Checked ? ToggleState.On : ToggleState.Off;
-			}
-			set
-			{
-				if (value == ToggleState.Indeterminate)
-					CheckState = CheckState.Indeterminate;
-				else
-					CheckState = (value == ToggleState.On) ? CheckState.Checked : CheckState.Unchecked;
-			}
+			get { return CheckState == CheckState.Checked ? ToggleState.On : ToggleState.Off; }
+			set { CheckState = (value == ToggleState.On) ? CheckState.Checked : CheckState.Unchecked; }
 		}
 
 		protected override void OnCheckStateChanged(EventArgs e)
 		{
 			base.OnCheckStateChanged(e);
 			if (ToggleStateChanged != null)
-				ToggleStateChanged(this, new StateChangedEventArgs(ToggleState));
+				ToggleStateChanged(this, new StateChangedEventArgs());
 		}
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
@@ -163,15 +132,9 @@ namespace Telerik.WinControls.UI
 	public delegate void StateChangedEventHandler(object sender, StateChangedEventArgs args);
 
 	/// <summary>
-	/// Carries the toggle state a radio button or check box has just taken.
+	/// Tells that a radio button or check box has just changed its toggle state.
 	/// </summary>
 	public class StateChangedEventArgs : EventArgs
 	{
-		public StateChangedEventArgs(ToggleState toggleState)
-		{
-			ToggleState = toggleState;
-		}
-
-		public ToggleState ToggleState { get; private set; }
 	}
 }

@@ -42,7 +42,7 @@ namespace Telerik.WinControls
 		}
 
 		/// <summary>
-		/// The tree every stand-in control carries: the control's own element holding its fill
+		/// The tree a stand-in form or panel carries: the control's own element holding its fill
 		/// (child 0) and its border (child 1).
 		/// </summary>
 		internal static RootRadElement CreateControlTree()
@@ -186,7 +186,6 @@ namespace Telerik.WinControls.Enumerations
 	public enum ToggleState
 	{
 		Off,
-		On,
-		Indeterminate
+		On
 	}
 }

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Telerik.WinControls;
 
 namespace Telerik.WinControls.UI
 {
@@ -15,7 +14,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadGridView : DataGridView
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 		private GridViewTemplate m_masterTemplate;
 
 		public RadGridView()
@@ -50,8 +48,6 @@ namespace Telerik.WinControls.UI
 		}
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 	}
 
 	/// <summary>
@@ -180,16 +176,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class GridViewTextBoxColumn : DataGridViewTextBoxColumn
 	{
-		public GridViewTextBoxColumn()
-		{
-		}
-
-		public GridViewTextBoxColumn(string strFieldName)
-		{
-			FieldName = strFieldName;
-			HeaderText = strFieldName;
-		}
-
 		public string FieldName
 		{
 			get { return Name; }

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Telerik.WinControls;
 
 namespace Telerik.WinControls.UI
 {
@@ -14,7 +13,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadListControl : ListBox, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 		private RadListDataItemCollection m_items;
 
 		public RadListControl()
@@ -51,8 +49,6 @@ namespace Telerik.WinControls.UI
 		}
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
@@ -67,11 +63,6 @@ namespace Telerik.WinControls.UI
 		internal RadListDataItemCollection(RadListControl owner)
 		{
 			m_owner = owner;
-		}
-
-		public int Count
-		{
-			get { return m_owner.ListItems.Count; }
 		}
 
 		public RadListDataItem this[int iIndex]

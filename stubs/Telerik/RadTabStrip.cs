@@ -15,7 +15,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadTabStrip : TabControl, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 		private RadItemCollection m_items;
 
 		public RadTabStrip()
@@ -33,8 +32,6 @@ namespace Telerik.WinControls.UI
 		public int ItemsOffset { get; set; }
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
@@ -50,11 +47,6 @@ namespace Telerik.WinControls.UI
 
 		public TabItem() : base(new FillPrimitive(), new BorderPrimitive(), new ImageAndTextLayoutPanel())
 		{
-		}
-
-		public TabItem(string strText) : this()
-		{
-			Text = strText;
 		}
 
 		public TabPage ContentPanel
@@ -73,7 +65,6 @@ namespace Telerik.WinControls.UI
 	/// </summary>
 	public class RadComboBox : ComboBox, ISupportInitialize
 	{
-		private RootRadElement m_rootElement = RadElement.CreateControlTree();
 		private RadItemCollection m_items;
 
 		public RadComboBox()
@@ -103,8 +94,6 @@ namespace Telerik.WinControls.UI
 		}
 
 		public string ThemeName { get; set; }
-		public RootRadElement RootElement { get { return m_rootElement; } }
-		public RadElement GetChildAt(int iIndex) { return m_rootElement.GetChildAt(iIndex); }
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}

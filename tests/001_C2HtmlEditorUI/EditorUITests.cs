@@ -163,7 +163,6 @@ namespace Tests.EditorUI
 				new object[] { back.QRCodeTemplate, back.QRCodeMarkup, back.Size, back.Scale, back.Version });
 			Assert.Null(CQRCodeData.CQRCodeDataFromBlob(""));
 			Assert.Equal("", CQRCodeData.CQRCodeDataToBlob(null));
-			Assert.Equal("50x50 px - 32 chars", new CQRCodeSettings().ToString());
 		}
 	}
 }

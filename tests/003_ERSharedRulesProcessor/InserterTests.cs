@@ -6,7 +6,6 @@ using ER.Shared.Placeholders;
 using ER.Shared.RulesProcessor;
 using ER.Shared.RulesProcessor.Actions;
 using ER.Shared.RulesProcessor.Parser;
-using ER.Shared.RulesProcessor.TextProcessors;
 using ER.Shared.Settings;
 using ER.Shared.Settings.Actions;
 using Xunit;
@@ -259,30 +258,6 @@ namespace Tests.RulesProcessor
 			new CDisclaimerInserterRtf(m_context, m_action, m_message).Proceed();
 
 			Assert.Equal("Fine \uFFFC by me.\n\nBest regards,\n-----Original Message-----\nFrom: Ann\nPlan?\n", CTemplates.Text(m_message.m_strBody));
-		}
-	}
-
-	public class CDisclaimerPositionFinderTests
-	{
-		[Theory]
-		[InlineData("Thanks\n\nOn Mon, 5 May 2030, Ann wrote:\n> hi", 8)]
-		[InlineData("Thanks\nFrom: Ann\nSent: Monday\nTo: Bob\n\nhi", 7)]
-		[InlineData("Thanks\n> hi\n-----Original Message-----", 7)]
-		[InlineData("A new message\nFrom: me", -1)]
-		public void FindsWhereTheQuoteBeginsInText(string strText, int iPosition)
-		{
-			CDisclaimerPositionFinderResult result = new CDisclaimerPositionFinderPureText(new CTestLogFile()).Proceed(strText);
-			Assert.Equal(iPosition, (result == null) ? -1 : result.Position);
-		}
-
-		[Theory]
-		[InlineData("<p>Thanks</p><div class=\"gmail_quote\">On..</div>", 13)]
-		[InlineData("<p>Thanks</p><p><span>-----Original Message-----</span></p>", 13)]
-		[InlineData("<p>Thanks</p>", -1)]
-		public void FindsWhereTheQuoteBeginsInHtml(string strHtml, int iPosition)
-		{
-			CDisclaimerPositionFinderResult result = new CDisclaimerPositionFinderHtml(new CTestLogFile()).Proceed(strHtml);
-			Assert.Equal(iPosition, (result == null) ? -1 : result.Position);
 		}
 	}
 

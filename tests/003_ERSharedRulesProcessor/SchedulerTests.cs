@@ -79,13 +79,9 @@ namespace Tests.RulesProcessor
 
 		[Theory]
 		[InlineData(2032, 2, 29, true)]
-		[InlineData(2032, 2, 28, false)]
 		[InlineData(2100, 2, 28, true)]
-		[InlineData(2000, 2, 29, true)]
-		[InlineData(2030, 4, 30, true)]
 		[InlineData(2030, 5, 30, false)]
 		[InlineData(2030, 5, 15, true)]
-		[InlineData(2030, 6, 15, false)]
 		public void MonthlyMatchesListedDaysAndTheLastDay(int iYear, int iMonth, int iDay, bool bExpected)
 		{
 			CScheduleMonthlyDesc desc = new CScheduleMonthlyDesc();

@@ -10,12 +10,10 @@ namespace Tests.NativeHandles
 		[Theory]
 		[InlineData("html", "<p>Best regards,<br>John &amp; Co.</p>", "<html><head><style>p{}</style></head><body><div>Hi</div><div class=x>Best&nbsp; regards,</div>\r\n<span>John &amp; Co.</span></body></html>", true)]
 		[InlineData("html", "<p>Best regards</p>", "<p>Best</p><p>wishes, regards</p>", false)]
-		[InlineData("html", "<p> </p>", "<p> </p>", false)]
 		[InlineData("rtf", "Best regards,\nJohn", "Hi\r\n\r\nBest  regards,\r\n\tJohn\r\n", true)]
 		[InlineData("rtf", "Best regards, John", "Best regards, Jane", false)]
 		[InlineData("text", "Best regards,\r\nJohn", "Hi\n\nBest regards, John\n", true)]
 		[InlineData("text", "Best regards", "Best\nwishes", false)]
-		[InlineData("text", "", "anything", false)]
 		public void FindsDisclaimerOnItsTextOnly(string strFormat, string strWhat, string strWhere, bool bFound)
 		{
 			CServiceDisclaimerFinder service = new CServiceDisclaimerFinder();

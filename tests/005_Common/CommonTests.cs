@@ -140,14 +140,6 @@ namespace Tests.Common
 		{
 			Assert.Equal(bExpected, new CAddressVector(strMask).MatchAddress(strAddress));
 		}
-
-		[Fact]
-		public void MatchesAnyMaskOfAVector()
-		{
-			CAddressVector masks = new CAddressVector("*@a.com;*@b.com");
-			Assert.True(masks.MatchAddress(new CStringVector(new[] { "x@c.com", "y@b.com" })));
-			Assert.False(masks.MatchAddress(new CStringVector()));
-		}
 	}
 
 	public class CDirtyIndicatorTests

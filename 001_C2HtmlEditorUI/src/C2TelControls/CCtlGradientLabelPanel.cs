@@ -10,7 +10,7 @@ namespace C2TelControls
     /// </summary>
     public class CCtlGradientLabelPanel : Panel
     {
-        private static readonly Color s_colorBegin = Color.FromArgb(200, 215, 235);
+        private static readonly Color m_colorBegin = Color.FromArgb(200, 215, 235);
 
         public CCtlGradientLabelPanel()
         {
@@ -27,7 +27,7 @@ namespace C2TelControls
         {
             if (Width > 0 && Height > 0)
             {
-                using (LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, s_colorBegin, Color.White, LinearGradientMode.Horizontal))
+                using (LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, m_colorBegin, Color.White, LinearGradientMode.Horizontal))
                     e.Graphics.FillRectangle(brush, ClientRectangle);
             }
             using (Font font = new Font(Font, FontStyle.Bold))

@@ -9,7 +9,7 @@ namespace C2TelControls
     /// </summary>
     public class ControlComboBoxColor : ComboBox
     {
-        private static readonly Color[] s_colors =
+        private static readonly Color[] m_colors =
         {
             Color.Empty, Color.Black, Color.White, Color.Gray, Color.Silver, Color.Red, Color.Maroon, Color.Yellow, Color.Olive,
             Color.Lime, Color.Green, Color.Aqua, Color.Teal, Color.Blue, Color.Navy, Color.Fuchsia, Color.Purple
@@ -19,7 +19,7 @@ namespace C2TelControls
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
             DrawMode = DrawMode.OwnerDrawFixed;
-            foreach (Color color in s_colors)
+            foreach (Color color in m_colors)
                 Items.Add(color);
             SelectedIndex = 0;
         }

@@ -16,7 +16,7 @@ namespace C2HtmlEditor.UI.QRCode
 		/// (17 + 4 * Version), OutputSize that times Scale, Characters the most bytes the version
 		/// holds at the lowest error correction.
 		/// </summary>
-		private static readonly CQRCodeSettings[] s_settings =
+		private static readonly CQRCodeSettings[] m_settings =
 		{
 			new CQRCodeSettings(),
 			new CQRCodeSettings(99, 33, 4, 78, 3),
@@ -33,13 +33,13 @@ namespace C2HtmlEditor.UI.QRCode
 			InitializeComponent();
 
 			Data = data;
-			foreach (CQRCodeSettings settings in s_settings)
+			foreach (CQRCodeSettings settings in m_settings)
 				m_wndSize.Items.Add(new RadComboBoxItem(settings.ToString()));
 			m_wndSize.SelectedIndex = 0;
 			if (data != null)
 			{
 				m_wndText.Text = data.QRCodeTemplate;
-				m_wndSize.SelectedIndex = Math.Max(0, Array.FindIndex(s_settings, s => s.PhisicalSize == data.Size));
+				m_wndSize.SelectedIndex = Math.Max(0, Array.FindIndex(m_settings, s => s.PhisicalSize == data.Size));
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace C2HtmlEditor.UI.QRCode
 		/// </summary>
 		private void OnButtonOK_Click(object sender, EventArgs e)
 		{
-			CQRCodeSettings settings = s_settings[m_wndSize.SelectedIndex];
+			CQRCodeSettings settings = m_settings[m_wndSize.SelectedIndex];
 			string strMarkup;
 			using (ServerTextControl control = new ServerTextControl("YOUR_TX_LICENSE_KEY"))
 			{

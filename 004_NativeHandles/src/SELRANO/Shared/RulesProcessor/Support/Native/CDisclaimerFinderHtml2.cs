@@ -12,7 +12,7 @@ namespace SELRANO.Shared.RulesProcessor.Support.Native
 	{
 		public NativeObject m_header;
 
-		private static readonly Regex s_regexMarkup = new Regex(@"<!--.*?-->|<(script|style)\b.*?</\1\s*>|<[^>]*>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+		private static readonly Regex m_regexMarkup = new Regex(@"<!--.*?-->|<(script|style)\b.*?</\1\s*>|<[^>]*>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
 		public static unsafe CDisclaimerFinderHtml2* Create()
 		{
@@ -26,7 +26,7 @@ namespace SELRANO.Shared.RulesProcessor.Support.Native
 
 		private static string ToText(string strHtml)
 		{
-			return WebUtility.HtmlDecode(s_regexMarkup.Replace(strHtml ?? String.Empty, " "));
+			return WebUtility.HtmlDecode(m_regexMarkup.Replace(strHtml ?? String.Empty, " "));
 		}
 	}
 }
