@@ -12,6 +12,8 @@ namespace ER.Shared.RulesProcessor.Services
 	/// </summary>
 	public class CServiceCounters : IService
 	{
+		private static readonly XmlSerializer m_serializer = new XmlSerializer(typeof(CCountersContainer));
+
 		private CCountersContainer m_counters = new CCountersContainer();
 		private string m_strFilePath;
 
@@ -47,10 +49,9 @@ namespace ER.Shared.RulesProcessor.Services
 		{
 			lock (m_counters)
 			{
-				Directory.CreateDirectory(Path.GetDirectoryName(m_strFilePath));
 				using (FileStream stream = File.Create(m_strFilePath))
 				{
-					new XmlSerializer(typeof(CCountersContainer)).Serialize(stream, m_counters);
+					m_serializer.Serialize(stream, m_counters);
 				}
 			}
 			return lValue;
@@ -65,12 +66,13 @@ namespace ER.Shared.RulesProcessor.Services
 		{
 			IServiceCommonConfig serviceConfig = parentContainer.FindService<IServiceCommonConfig>();
 			string strFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), serviceConfig.ProductName);
+			Directory.CreateDirectory(strFolder);
 			m_strFilePath = Path.Combine(strFolder, "Counters.xml");
 			try
 			{
 				using (FileStream stream = File.OpenRead(m_strFilePath))
 				{
-					m_counters = (CCountersContainer)new XmlSerializer(typeof(CCountersContainer)).Deserialize(stream);
+					m_counters = (CCountersContainer)m_serializer.Deserialize(stream);
 				}
 			}
 			catch (Exception)
