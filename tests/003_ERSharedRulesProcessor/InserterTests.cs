@@ -157,6 +157,8 @@ namespace Tests.RulesProcessor
 			m_action.TextTemplates.Top.Visible = false;
 			m_action.Options.Bottom.InsertOptions = CDisclaimerOptionsBottom.EnumInsertOption.DirectlyAfterReplyText;
 			Assert.Equal("Thanks\n\n-- \nJohn-----Original Message-----\nold", Proceed("Thanks\n-----Original Message-----\nold"));
+			string strOutlookQuote = "________________________________\nFrom: Ann\nSent: Monday\n\nCould we meet?";
+			Assert.Equal("Fine by me.\n\n\n-- \nJohn" + strOutlookQuote, Proceed("Fine by me.\n\n" + strOutlookQuote));
 		}
 
 		[Fact]

@@ -64,7 +64,8 @@ namespace ER.Shared.RulesProcessor.TextProcessors
 	/// <summary>
 	/// In plain text (and in the text of an RTF body) a quote begins at the line of an
 	/// "Original Message" separator, an "On ... wrote:" line, a "From:" line followed by a
-	/// "Sent:" or "Date:" line, or the first line quoted with '&gt;'.
+	/// "Sent:" or "Date:" line (or at the line of ten or more underscores right before that
+	/// "From:" line), or the first line quoted with '&gt;'.
 	/// </summary>
 	public class CDisclaimerPositionFinderPureText : CDisclaimerPositionFinder
 	{
@@ -72,7 +73,7 @@ namespace ER.Shared.RulesProcessor.TextProcessors
 			: base(logFile,
 				@"^[ \t]*-{2,}[ \t]*Original Message[ \t]*-{2,}",
 				@"^[ \t]*On [^\n]{1,200}wrote:[ \t]*\r?$",
-				@"^[ \t]*From:[^\n]*\n([^\n]*\n)?[ \t]*(Sent|Date):",
+				@"^([ \t]*_{10,}[ \t]*\r?\n)?[ \t]*From:[^\n]*\n([^\n]*\n)?[ \t]*(Sent|Date):",
 				@"^>")
 		{
 		}
