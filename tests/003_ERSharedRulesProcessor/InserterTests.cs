@@ -112,6 +112,7 @@ namespace Tests.RulesProcessor
 
 			m_action.Options.IsMultiDisclaimer = false;
 			Assert.Equal("Top text<br><BR><p>Hello</p><BR>Regards, John<br>", Proceed("<p>Hello</p>"));
+			Assert.Equal("Top text<br><BR><p>Hello</p>Regards, John<br></body>", Proceed("<p>Hello</p></body>"));
 		}
 
 		[Fact]

@@ -307,7 +307,8 @@ namespace ER.Shared.RulesProcessor.Actions
 					{
 						this.m_context.AgentLogFile.LogErrorMessage("Failed to find html document start tag. Inserting disclaimer at very begining.");
 
-						StringBuilder sbMessageText = new StringBuilder(this.m_strHtmlCurrent);
+						// The DOM may already hold the bottom disclaimer, so its text is the one edited.
+						StringBuilder sbMessageText = new StringBuilder(doc.ToString());
 						// A line break is always added here, even for a single disclaimer.
 						sbMessageText.Insert(0, strTopHtml + "<BR>");
 						this.m_strHtmlCurrent = sbMessageText.ToString();
