@@ -292,7 +292,7 @@ namespace C2HtmlEditor.Common
 				{
 					string nameData = field.Name;
 					IPlaceholderDesc placeholderDesc = CPlaceholderHelper.PlaceholderFromBlob(nameData);
-					if (placeholderDesc.ExistInFormat(global::Common.EnumMailFormat.formatRtf))
+					if (placeholderDesc.ExistInFormat(global::Common.EnumMailFormat.formatPureText))
 					{
 						String key = (Guid.NewGuid()).ToString();
 						plainTextPlaceholders.Add(key, placeholderDesc);
@@ -307,7 +307,7 @@ namespace C2HtmlEditor.Common
 				foreach (TextField field in fieldsToRemove)
 				{
 					// Removing with false drops the field together with its text, so placeholders
-					// without an RTF form vanish from the output.
+					// without a plain-text form vanish from the output.
 					control.TextFields.Remove(field, false);
 				}
 

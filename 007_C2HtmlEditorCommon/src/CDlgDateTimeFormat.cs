@@ -55,15 +55,15 @@ namespace C2HtmlEditor.Common
 		}
 
 		/// <summary>
-		/// Selects the row whose format matches Format, ignoring case; otherwise selects the Custom
-		/// row and puts Format into its text box.
+		/// Selects the row whose format matches Format, letter case included (mm is minutes, MM
+		/// months); otherwise selects the Custom row and puts Format into its text box.
 		/// </summary>
 		void TrySelectItem()
 		{
 			foreach (Telerik.WinControls.UI.GridViewRowInfo row in m_wndGridView.Rows)
 			{
 				string dt = (string)row.Cells[0].Value;
-				if (String.Compare(dt, Format, true) == 0)
+				if (String.Compare(dt, Format, false) == 0)
 				{
 					m_wndGridView.CurrentRow = row;
 					return;

@@ -81,17 +81,17 @@ namespace Tests.EditorCommon
 		}
 
 		[Fact]
-		public void RtfToPureTextKeepsTheFieldsOfRtfAndRawTextDropsFields()
+		public void RtfToPureTextKeepsTheFieldsOfPlainTextAndRawTextDropsFields()
 		{
-			CPlaceholderMessageAttachmentFilename attachment = new CPlaceholderMessageAttachmentFilename();
-			string strRtf = @"{\rtf1 Mail " + RtfField(new CPlaceholderSenderEmailAsLink()) + " file " + RtfField(attachment) + @"\par}";
+			CPlaceholderMessageSubject subject = new CPlaceholderMessageSubject();
+			string strRtf = @"{\rtf1 Mail " + RtfField(new CPlaceholderSenderEmailAsLink()) + " file " + RtfField(new CPlaceholderMessageAttachmentFilename()) + " re " + RtfField(subject) + @"\par}";
 
 			string strResult = CConverter.ConvertFromRtfToPureTextFormat(strRtf);
 
 			Tuple<string, string[]> result = Read(strResult);
-			Assert.Equal("Mail  file {Attachment File Name}\n", result.Item1);
-			Assert.Equal(new[] { CPlaceholderHelper.PlaceholderToBlob(attachment) + "={Attachment File Name}" }, result.Item2);
-			Assert.Equal("Mail  file {Attachment File Name}\r\n", CConverter.ConvertFromRtfToRawPlainText(strResult));
+			Assert.Equal("Mail  file  re {Message Subject}\n", result.Item1);
+			Assert.Equal(new[] { CPlaceholderHelper.PlaceholderToBlob(subject) + "={Message Subject}" }, result.Item2);
+			Assert.Equal("Mail  file  re {Message Subject}\r\n", CConverter.ConvertFromRtfToRawPlainText(strResult));
 		}
 
 		[Fact]

@@ -65,7 +65,7 @@ namespace Tests.EditorCommon
 		[Fact]
 		public void DateTimeFormatPresetRowGivesItsFormat()
 		{
-			using (CDlgDateTimeFormat dlg = ShowDateTime("DD.mm.YYYY"))
+			using (CDlgDateTimeFormat dlg = ShowDateTime("dd.MM.yyyy"))
 			{
 				RadGridView grid = Find<RadGridView>(dlg, "m_wndGridView");
 				Assert.Equal(15, grid.Rows.Count);
@@ -89,13 +89,13 @@ namespace Tests.EditorCommon
 		[Fact]
 		public void DateTimeFormatCustomGivesItsTrimmedTextAndNeedsOne()
 		{
-			using (CDlgDateTimeFormat dlg = ShowDateTime("yyyy"))
+			using (CDlgDateTimeFormat dlg = ShowDateTime("dd.mm.yyyy"))
 			{
 				RadGridView grid = Find<RadGridView>(dlg, "m_wndGridView");
 				RadTextBox custom = Find<RadTextBox>(dlg, "m_wndTextCustom");
 				RadButton ok = Find<RadButton>(dlg, "m_wndButtonOK");
 				Assert.Equal("Custom", grid.SelectedRows[0].Cells[0].Value);
-				Assert.Equal("yyyy", custom.Text);
+				Assert.Equal("dd.mm.yyyy", custom.Text);
 				Assert.True(custom.Enabled);
 
 				custom.Text = "  ";

@@ -148,6 +148,13 @@ namespace Tests.EditorCommon
 			Assert.Equal(7, tx.Selection.Start);
 			Assert.True(undo.CanUndo);
 			Assert.False(undo.CanRedo);
+
+			undo.Undo();
+			undo.PushOnUndoStack();
+			Type(tx, "one three");
+			Assert.False(undo.CanRedo);
+			undo.Redo();
+			Assert.Equal("one three", Text(tx));
 		}
 
 		[Fact]

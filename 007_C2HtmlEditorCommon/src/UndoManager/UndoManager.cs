@@ -43,7 +43,8 @@ namespace C2HtmlEditor.Common.UndoManager
 
     /// <summary>
     /// Drops the oldest entry once the count exceeds UNDO_MAX_STACK_SIZE. A snapshot identical to
-    /// the last stored one is not added.
+    /// the last stored one is not added; a new one starts a new history, so the redo stack is
+    /// cleared.
     /// </summary>
     public void PushOnUndoStack()
     {
@@ -59,6 +60,8 @@ namespace C2HtmlEditor.Common.UndoManager
       }
       m_undoStack.AddLast( new CUndoItem( text, m_editor.Selection.Start));
       CanUndo = true;
+      m_redoStack.Clear();
+      CanRedo = false;
     }
 
     /// <summary>
