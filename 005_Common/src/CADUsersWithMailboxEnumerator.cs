@@ -183,8 +183,7 @@ namespace Common
 		/// <param name="sOrganizationalUnitDN">Organisational Unit distinguished name</param>
 		public void ProceedOrganizationalUnit(string sOrganizationalUnitDN)
 		{
-			DirectoryEntry directoryEntry = new DirectoryEntry("LDAP://" + sOrganizationalUnitDN);
-
+			using (DirectoryEntry directoryEntry = new DirectoryEntry("LDAP://" + sOrganizationalUnitDN))
 			using (DirectorySearcher srch = new DirectorySearcher(directoryEntry))
 			{
 				srch.SearchScope = SearchScope.Subtree;

@@ -44,7 +44,7 @@ namespace Common
                 throw new CTxTextControlCallerException(
 					string.Format("TxControl execution time {0} sec exceeded. Target '{1}' method '{2}' was stopped.",
 					Timeout,
-					action.Target.ToString(),  
+					action.Target ?? action.Method.DeclaringType,  
 					action.Method.Name));
             }
         }
@@ -73,7 +73,7 @@ namespace Common
 				throw new CTxTextControlCallerException(
 					string.Format("TxControl execution time {0} sec exceeded. Target '{1}' method '{2}' was stopped.",
 					Timeout,
-					action.Target.ToString(),
+					action.Target ?? action.Method.DeclaringType,
 					action.Method.Name));
 			}
 			return caller.ReturnValue;
