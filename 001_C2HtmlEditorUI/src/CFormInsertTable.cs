@@ -155,18 +155,20 @@ namespace C2HtmlEditor.UI
         {
             try
             {
-                OpenFileDialog od1 = new OpenFileDialog();
-                od1.DefaultExt = "txt";
-                od1.Filter = "All Picture Files|*.jpg;*.jpeg;*.jpe;*.jfif;*.gif;*.png;*.bmp;*.dib|" +
-                                "JPEG|*.jpg;*.jpeg;*.jpe;*.jfif|" +
-                                "GIF|*.gif|PNG|*.png|" +
-                                "Bitmap|*.bmp;*.dib|All Files|*.*";
+                using (OpenFileDialog od1 = new OpenFileDialog())
+                {
+                    od1.DefaultExt = "txt";
+                    od1.Filter = "All Picture Files|*.jpg;*.jpeg;*.jpe;*.jfif;*.gif;*.png;*.bmp;*.dib|" +
+                                    "JPEG|*.jpg;*.jpeg;*.jpe;*.jfif|" +
+                                    "GIF|*.gif|PNG|*.png|" +
+                                    "Bitmap|*.bmp;*.dib|All Files|*.*";
 
-                // Cancelling the file dialog leaves the current path text unchanged.
-                if (System.Windows.Forms.DialogResult.OK != od1.ShowDialog())
-                    return;
+                    // Cancelling the file dialog leaves the current path text unchanged.
+                    if (System.Windows.Forms.DialogResult.OK != od1.ShowDialog())
+                        return;
 
-                m_wndBackgroundPicturePath.Text = od1.FileName;
+                    m_wndBackgroundPicturePath.Text = od1.FileName;
+                }
             }
             catch (System.Exception exc)
             {

@@ -20,13 +20,15 @@ namespace C2HtmlEditor.UI.QRCode
 			{
 				// A null value throws here and falls through to the base editor. Unreadable text
 				// reaches the dialog as null data after a warning.
-				CDlgInsertQRCode qrCode = new CDlgInsertQRCode(CQRCodeData.CQRCodeDataFromBlob(value.ToString()));
-				if (qrCode.ShowDialog() != DialogResult.OK)
+				using (CDlgInsertQRCode qrCode = new CDlgInsertQRCode(CQRCodeData.CQRCodeDataFromBlob(value.ToString())))
 				{
-					// Cancel keeps the original text unchanged.
-					return value;
+					if (qrCode.ShowDialog() != DialogResult.OK)
+					{
+						// Cancel keeps the original text unchanged.
+						return value;
+					}
+					return CQRCodeData.CQRCodeDataToBlob(qrCode.Data);
 				}
-				return CQRCodeData.CQRCodeDataToBlob(qrCode.Data);
 			}
 			catch
 			{
