@@ -92,7 +92,7 @@ namespace C2HtmlEditor.Settings
 			{
 				foreach (CLibraryItem item in this)
 				{
-					if (item.DisplayName == strItemName)
+					if (string.Compare(item.DisplayName, strItemName, true) == 0)
 					{
 						return true;
 					}

@@ -41,8 +41,8 @@ namespace Tests.EditorSettings
 
 			Assert.Equal(new[] { "Support", "SALES" }, items.GetItemsNameList());
 			Assert.Equal("<p>3</p>", items.Single(x => x.DisplayName == "SALES").HtmlTemplates.Bottom.TemplateText);
-			Assert.True(items.HasItem("SALES"));
-			Assert.False(items.HasItem("sales"));
+			Assert.True(items.HasItem("sales"));
+			Assert.False(items.HasItem("Sale"));
 
 			items.Remove(support);
 			Assert.Equal(new[] { "SALES" }, items.GetItemsNameList());
