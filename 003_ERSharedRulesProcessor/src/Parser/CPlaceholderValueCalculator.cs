@@ -217,11 +217,10 @@ namespace ER.Shared.RulesProcessor.Parser
 			if (thumbnailPhoto == null) // sender does not have photo
 				return;
 			string strImagePath = string.Empty;
-			System.Drawing.Image img = null;
 			using (MemoryStream ms = new MemoryStream(thumbnailPhoto))
 			// The image is decoded and saved while the stream is still open inside the using
 			// block, because an Image loaded from a stream needs that stream when it is saved.
-			using (img = System.Drawing.Image.FromStream(ms))
+			using (System.Drawing.Image img = System.Drawing.Image.FromStream(ms))
 				{
 				string imageExtension = "";
 				if (img.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg))
