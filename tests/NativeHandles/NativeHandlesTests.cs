@@ -33,7 +33,7 @@ namespace Tests.NativeHandles
 				first.Release();
 				first.Dispose();
 				Assert.Equal(1, ptr->m_header.m_iRefCount);
-				Assert.True(second.op_MemberSelection()->Find("a b", "x a\nb"));
+				Assert.True(second.GetPointer()->Find("a b", "x a\nb"));
 			}
 		}
 	}

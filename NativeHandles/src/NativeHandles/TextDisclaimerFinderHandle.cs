@@ -13,9 +13,9 @@ namespace NativeHandles
 			this.handle = lp;
 			if (lp != null)
 			{
-				// Atomically increments the int at byte offset 4 of the native object. A null
-				// pointer skips this, and Release then does nothing.
-				Module1.InterlockedIncrement((int*)((byte*)lp + 4));
+				// Atomically increments the native object's reference count. A null pointer
+				// skips this, and Release then does nothing.
+				NativeFunctions.InterlockedIncrement(&((NativeObject*)lp)->m_iRefCount);
 			}
 		}
 
@@ -27,11 +27,11 @@ namespace NativeHandles
 				// Cleared before the call, so a repeated Release or Dispose passes over the
 				// pointer.
 				this.handle = null;
-				Module1.arb((NativeObject*)ptr);
+				NativeFunctions.ReleaseReference((NativeObject*)ptr);
 			}
 		}
 
-		public unsafe CDisclaimerFinderText3* op_MemberSelection()
+		public unsafe CDisclaimerFinderText3* GetPointer()
 		{
 			return this.handle;
 		}

@@ -55,7 +55,7 @@ namespace ER.Shared.RulesProcessor.Support
 		{
 			using (HtmlDisclaimerFinderHandle finder = new HtmlDisclaimerFinderHandle(CDisclaimerFinderHtml2.Create()))
 			{
-				return finder.op_MemberSelection()->Find(strWhat, strWhere);
+				return finder.GetPointer()->Find(strWhat, strWhere);
 			}
 		}
 		/// <summary>
@@ -69,7 +69,7 @@ namespace ER.Shared.RulesProcessor.Support
 		{
 			using (TextDisclaimerFinderHandle finder = new TextDisclaimerFinderHandle(CDisclaimerFinderText3.Create()))
 			{
-				return finder.op_MemberSelection()->Find(strWhat, strWhere);
+				return finder.GetPointer()->Find(strWhat, strWhere);
 			}
 		}
 		#endregion

@@ -6,7 +6,7 @@ namespace SELRANO.Shared.RulesProcessor.Support.Native
 	/// <summary>
 	/// The module's global functions that the handles call on the native objects.
 	/// </summary>
-	internal static class Module1
+	internal static class NativeFunctions
 	{
 		public static unsafe int InterlockedIncrement(int* piValue)
 		{
@@ -16,7 +16,7 @@ namespace SELRANO.Shared.RulesProcessor.Support.Native
 		/// <summary>
 		/// Releases one reference; the object's memory is freed when the count reaches zero.
 		/// </summary>
-		public static unsafe void arb(NativeObject* ptr)
+		public static unsafe void ReleaseReference(NativeObject* ptr)
 		{
 			if (Interlocked.Decrement(ref ptr->m_iRefCount) == 0)
 			{
