@@ -126,9 +126,8 @@ namespace Common
 					// Created on first request and kept; a service registered under T but not
 					// castable to T reaches the Add below, which throws on the existing key.
 					concreteService = new T();
-					Type type = typeof(T);
 					concreteService.Create(this);
-					m_services.Add(type, concreteService);
+					m_services.Add(typeof(T), concreteService);
 				}
 				return concreteService;
 			}
@@ -148,7 +147,7 @@ namespace Common
 
 				foreach(var item in m_services)
 				{
-					IService service = item.Value as IService;
+					IService service = item.Value;
 					if(service.KillAfterSettingsChange == true)
 						deleteList.Add(item.Key);
 				}
