@@ -264,8 +264,7 @@ namespace Common
 			string sCN = StripLDAPPath(sUserDN);
 			using (DirectoryEntry de = new DirectoryEntry("LDAP://" + sCN))
 			{
-				string strMail = de.Properties["mail"].Value as string;
-				return strMail;
+				return de.Properties["mail"].Value as string;
 			}
 		}
 
@@ -293,8 +292,7 @@ namespace Common
 			if (iCNIndex == -1)
 				return sInput;
 
-			string sRetValue = sInput.Substring(iCNIndex);
-			return sRetValue;
+			return sInput.Substring(iCNIndex);
 		}
 
 		/// <summary>
