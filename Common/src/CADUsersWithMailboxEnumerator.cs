@@ -60,18 +60,18 @@ namespace Common
 				
 				using (SearchResultCollection resCol = srch.FindAll())
 				{
-					foreach (SearchResult sr1 in resCol)
+					foreach (SearchResult sr in resCol)
 					{
-						string strPath1 = sr1.Path;
-						if (string.IsNullOrEmpty(strPath1))
+						string strPath = sr.Path;
+						if (string.IsNullOrEmpty(strPath))
 							continue;
 
                         string strMail = "";
-                        ResultPropertyValueCollection mailValCol = sr1.Properties["mail"];
+                        ResultPropertyValueCollection mailValCol = sr.Properties["mail"];
                         if (mailValCol.Count > 0)
                             strMail = mailValCol[0] as string;
 
-                        ResultPropertyValueCollection cnValCol = sr1.Properties["cn"];
+                        ResultPropertyValueCollection cnValCol = sr.Properties["cn"];
                         if (cnValCol.Count > 0)
                         {
                             string strCN = cnValCol[0] as string;
@@ -341,29 +341,29 @@ namespace Common
 			{
 				// Uses bytes 1 to 4 in little-endian order; byte 0 is the revision and byte 7 the
 				// number of sub-authorities.
-				long temp = sidBytes[1] + (sidBytes[2] << 8) + (sidBytes[3] << 16) + (sidBytes[4] << 24);
+				long lIdentifierAuthority = sidBytes[1] + (sidBytes[2] << 8) + (sidBytes[3] << 16) + (sidBytes[4] << 24);
 				strSid.Append("-");
-				strSid.Append(temp.ToString());
+				strSid.Append(lIdentifierAuthority.ToString());
 			}
 			else
 			{
-				string outSidString = string.Format("0x{0:2x}{1:2x}{2:2x}{3:2x}{4:2x}{5:2x}", (short)sidBytes[1], (short)sidBytes[2], (short)sidBytes[3], (short)sidBytes[4], (short)sidBytes[5], (short)sidBytes[6]);
+				string strIdentifierAuthority = string.Format("0x{0:2x}{1:2x}{2:2x}{3:2x}{4:2x}{5:2x}", (short)sidBytes[1], (short)sidBytes[2], (short)sidBytes[3], (short)sidBytes[4], (short)sidBytes[5], (short)sidBytes[6]);
 				strSid.Append("-");
-				strSid.Append(outSidString);
+				strSid.Append(strIdentifierAuthority);
 			}
 
-			int byteCount = Convert.ToInt32(sidBytes[7]);
+			int iSubAuthorityCount = Convert.ToInt32(sidBytes[7]);
 			int iIndex = 0;
-			for (int iSubAuthority = 0; iSubAuthority < byteCount; iSubAuthority++)
+			for (int iSubAuthority = 0; iSubAuthority < iSubAuthorityCount; iSubAuthority++)
 			{
 				// Each sub-authority is four bytes starting at offset 8, so the third is read at 8
 				// + 2 * 4 = 16; entries past the array end are skipped.
 				iIndex = 8 + (iSubAuthority * 4);
 				if (iIndex < sidBytes.Length)
 				{
-					UInt32 temp = BitConverter.ToUInt32(sidBytes, iIndex);
+					UInt32 uiSubAuthorityValue = BitConverter.ToUInt32(sidBytes, iIndex);
 					strSid.Append("-");
-					strSid.Append(temp.ToString());
+					strSid.Append(uiSubAuthorityValue.ToString());
 				}
 			}
 
