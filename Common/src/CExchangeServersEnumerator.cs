@@ -20,8 +20,8 @@ namespace Common
 			{
 				// Exchange server objects live in the configuration partition, not the domain
 				// partition, so the search is rooted there.
-				string defaultNamingContext = entry.Properties["configurationNamingContext"].Value as string;
-				m_domainEntry = new DirectoryEntry("LDAP://" + defaultNamingContext);
+				string configurationNamingContext = entry.Properties["configurationNamingContext"].Value as string;
+				m_domainEntry = new DirectoryEntry("LDAP://" + configurationNamingContext);
 			}
 		}
 
@@ -54,21 +54,21 @@ namespace Common
 
 				using (SearchResultCollection resCol = srch.FindAll())
 				{
-					foreach (SearchResult sr1 in resCol)
+					foreach (SearchResult sr in resCol)
 					{
-						string strPath1 = sr1.Path;
-						if (string.IsNullOrEmpty(strPath1))
+						string strPath = sr.Path;
+						if (string.IsNullOrEmpty(strPath))
 							continue;
 
-                        ResultPropertyValueCollection namevalCol = sr1.Properties["name"];
+                        ResultPropertyValueCollection namevalCol = sr.Properties["name"];
                         // A server with no name ends the enumeration early, returning only the
                         // servers gathered so far.
                         if (namevalCol.Count == 0)
                             return exchangeServerList;
 
-                        string strMail = namevalCol[0] as string;
+                        string strName = namevalCol[0] as string;
 
-                        exchangeServerList.Add(strMail);
+                        exchangeServerList.Add(strName);
 					}
 				}
 			}
