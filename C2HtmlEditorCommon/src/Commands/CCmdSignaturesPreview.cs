@@ -8,9 +8,9 @@ namespace C2HtmlEditor.Common.Commands
 	public class CCmdSignaturesPreview : ICmd
 	{
 		private DisclaimerFormat m_format;
-		public CCmdSignaturesPreview(DisclaimerFormat desc)
+		public CCmdSignaturesPreview(DisclaimerFormat format)
 		{
-			m_format = desc;
+			m_format = format;
 		}
 
 		public DisclaimerFormat Format

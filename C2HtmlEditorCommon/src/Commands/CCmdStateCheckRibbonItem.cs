@@ -17,9 +17,9 @@ namespace C2HtmlEditor.Common.Commands
 			get;
 			set;
 		}
-		public CCmdStateCheckRibbonItem(EditorRibbonItems b, bool check)
+		public CCmdStateCheckRibbonItem(EditorRibbonItems item, bool check)
 		{
-			Item = b;
+			Item = item;
 			Check = check;
 		}
 	}

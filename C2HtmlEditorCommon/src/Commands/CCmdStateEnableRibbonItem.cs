@@ -17,10 +17,10 @@ namespace C2HtmlEditor.Common.Commands
 			get;
 			set;
 		}
-		public CCmdStateEnableRibbonItem(EditorRibbonItems i, bool e)
+		public CCmdStateEnableRibbonItem(EditorRibbonItems item, bool enabled)
 		{
-			Item = i;
-			Enabled = e;
+			Item = item;
+			Enabled = enabled;
 		}
 	}
 }

@@ -12,9 +12,9 @@ namespace C2HtmlEditor.Common.Commands
 			get;
 			private set;
 		}
-		public CCmdStateSetPropertiesPanelObject(ISelectedObjectDesc obj)
+		public CCmdStateSetPropertiesPanelObject(ISelectedObjectDesc selectedObject)
 		{
-			SelectedObject = obj;
+			SelectedObject = selectedObject;
 		}
 	}
 }
