@@ -62,8 +62,8 @@ namespace C2HtmlEditor.Common
 		{
 			foreach (Telerik.WinControls.UI.GridViewRowInfo row in m_wndGridView.Rows)
 			{
-				string dt = (string)row.Cells[0].Value;
-				if (String.Compare(dt, Format, false) == 0)
+				string rowFormat = (string)row.Cells[0].Value;
+				if (String.Compare(rowFormat, Format, false) == 0)
 				{
 					m_wndGridView.CurrentRow = row;
 					return;
