@@ -121,15 +121,15 @@ namespace C2HtmlEditor.Common
 		}
 		private void OnButtonHelp_MouseDown(object sender, MouseEventArgs e)
 		{
-			m_wndButtonHelp.Image = (System.Drawing.Image)Properties.Resources.help_click35x28;
+			m_wndButtonHelp.Image = Properties.Resources.help_click35x28;
 		}
 		private void OnButtonHelp_MouseLeave(object sender, EventArgs e)
 		{
-			m_wndButtonHelp.Image = (System.Drawing.Image)Properties.Resources.help35x28;
+			m_wndButtonHelp.Image = Properties.Resources.help35x28;
 		}
 		private void OnButtonHelp_MouseMove(object sender, MouseEventArgs e)
 		{
-			m_wndButtonHelp.Image = (System.Drawing.Image)Properties.Resources.help_hoover35x28;
+			m_wndButtonHelp.Image = Properties.Resources.help_hoover35x28;
 		}
 		private void OnButtonHelp_Click(object sender, EventArgs e)
 		{
