@@ -266,8 +266,7 @@ namespace C2HtmlEditor.Common
 
 				// Only the src attribute is rewritten; other attributes in the match stay as they
 				// were.
-				string replaceString = Regex.Replace(match.Value, @"src=""data:image/(?<format>\w+);base64,(?<data>[^""]*)""",  String.Format("src=\"{0}\"", useRelativePath ? relativeFileName : fileName));
-				return replaceString;
+				return Regex.Replace(match.Value, @"src=""data:image/(?<format>\w+);base64,(?<data>[^""]*)""",  String.Format("src=\"{0}\"", useRelativePath ? relativeFileName : fileName));
 			}
 			return match.Value;
 		}

@@ -87,9 +87,7 @@ namespace C2HtmlEditor.Common
 
 			// Renders with the current culture, so month names and separators follow the user's
 			// locale.
-			String convertedValue = DateTime.Now.ToString(value);
-
-			return convertedValue;
+			return DateTime.Now.ToString(value);
 		}
 
 
