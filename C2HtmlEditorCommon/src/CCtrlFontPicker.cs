@@ -58,7 +58,7 @@ namespace C2HtmlEditor.Common
 
 		void ScrollTo(int iIndex)
 		{
-			RadListDataItem item = m_wndList.Items[iIndex] as RadListDataItem;
+			RadListDataItem item = m_wndList.Items[iIndex];
 			if (item == null)
 				return;
 
