@@ -28,7 +28,7 @@ namespace ER.Shared.RulesProcessor
         public CRulesFinder(IRulesProcessorContext context, IExecutorCondition executorCondition,
                             CPreprocessorActionsContainer actionsContainerPreprocessor)
         {
-            m_context = context as IRulesProcessorContext;
+            m_context = context;
             m_preprocessorActions = actionsContainerPreprocessor;
             m_executorConditions = executorCondition;
         }
