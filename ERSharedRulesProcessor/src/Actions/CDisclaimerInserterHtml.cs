@@ -463,9 +463,7 @@ namespace ER.Shared.RulesProcessor.Actions
 				return false;
 			}
 
-			bool bIsDisclaimerInBody = serviceDisclaimerFinder.FindHtml(strDisclaimer, strBody);
-
-			return bIsDisclaimerInBody;
+			return serviceDisclaimerFinder.FindHtml(strDisclaimer, strBody);
 		}
 
 		/// <summary>

@@ -503,21 +503,16 @@ namespace ER.Shared.RulesProcessor.Parser
 			switch (placeholder.ResetMode)
 				{
 				case CPlaceholderCounter.EnumResetMode.WithoutReset:
-					long valueWithoutReset = svc.IncrementWithoutReset();
-					num = valueWithoutReset.ToString();
+					num = svc.IncrementWithoutReset().ToString();
 					break;
 				case CPlaceholderCounter.EnumResetMode.Daily:
-					long daily = svc.IncrementDaily();
-					num = daily.ToString();
+					num = svc.IncrementDaily().ToString();
 					break;
 				case CPlaceholderCounter.EnumResetMode.Monthly:
-					long month = svc.IncrementMonthly();
-
-					num = month.ToString();
+					num = svc.IncrementMonthly().ToString();
 					break;
 				case CPlaceholderCounter.EnumResetMode.Annually:
-					long year = svc.IncrementAnnually();
-					num = year.ToString();
+					num = svc.IncrementAnnually().ToString();
 					break;
 				}
 

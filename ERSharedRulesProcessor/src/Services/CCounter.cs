@@ -19,17 +19,13 @@ namespace ER.Shared.RulesProcessor.Services
 		{
 			lock (this.m_syncRoot)
 			{
-				long dValue;
-
 				this.Value++;
 				// Runs before lmt is updated, so the reset rules still see the time of the
 				// previous increment.
 				PostIncrementValue();
 				this.lmt = DateTime.Now;
 
-				dValue = this.Value;
-
-				return dValue;
+				return this.Value;
 			}
 		}
 	}
