@@ -499,24 +499,24 @@ namespace ER.Shared.RulesProcessor.Parser
 				return;
 				}
 			CServiceCounters svc = m_sParams.Services.GetService<CServiceCounters>();
-			string num = "";
+			string strCounter = "";
 			switch (placeholder.ResetMode)
 				{
 				case CPlaceholderCounter.EnumResetMode.WithoutReset:
-					num = svc.IncrementWithoutReset().ToString();
+					strCounter = svc.IncrementWithoutReset().ToString();
 					break;
 				case CPlaceholderCounter.EnumResetMode.Daily:
-					num = svc.IncrementDaily().ToString();
+					strCounter = svc.IncrementDaily().ToString();
 					break;
 				case CPlaceholderCounter.EnumResetMode.Monthly:
-					num = svc.IncrementMonthly().ToString();
+					strCounter = svc.IncrementMonthly().ToString();
 					break;
 				case CPlaceholderCounter.EnumResetMode.Annually:
-					num = svc.IncrementAnnually().ToString();
+					strCounter = svc.IncrementAnnually().ToString();
 					break;
 				}
 
-			m_result = new CPlaceholderValueString(num);
+			m_result = new CPlaceholderValueString(strCounter);
 			}
 
 		protected void Proceed(CPlaceholderUniqueNumber placeholder)
@@ -528,10 +528,10 @@ namespace ER.Shared.RulesProcessor.Parser
 				}
 
 			CServiceCounters svc = m_sParams.Services.GetService<CServiceCounters>();
-			long num = svc.IncrementUnique();
+			long lUniqueNumber = svc.IncrementUnique();
 			// The unique value is cast to int before formatting, so values above int.MaxValue wrap
 			// around.
-			string strUniqueID = CUniqueCounterGenerator.Proceed(Assembly.GetCallingAssembly().Location, (int)num);
+			string strUniqueID = CUniqueCounterGenerator.Proceed(Assembly.GetCallingAssembly().Location, (int)lUniqueNumber);
 			m_result = new CPlaceholderValueString(CTextFormattingChanger.Proceed(strUniqueID, placeholder.Formatting));
 			}
 
