@@ -141,7 +141,7 @@ namespace ER.Shared.RulesProcessor.Services
             bool bDayRight = false;
             foreach (EnumDays day in desc.Days)
             {
-                if (day != 0)
+                if (day != EnumDays.LAST_DAY)
                 {
                     if (m_dateToCheck.Day != (int)day)
                     {
