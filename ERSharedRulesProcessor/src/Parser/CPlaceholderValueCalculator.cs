@@ -649,9 +649,7 @@ namespace ER.Shared.RulesProcessor.Parser
 			}
 
 		/// <summary>
-		/// Only the first recipient's address is used; the count is not checked, so an empty
-		/// recipient list throws here, and Proceed(IPlaceholderDesc) logs it and leaves the empty
-		/// result.
+		/// The sender's SMTP address as the message carries it.
 		/// </summary>
 		protected void Proceed(CPlaceholderOriginalSender placeholder)
 			{
