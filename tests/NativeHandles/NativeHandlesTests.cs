@@ -26,7 +26,7 @@ namespace Tests.NativeHandles
 		[Fact]
 		public unsafe void ReleasingAHandleTwiceDropsOneReferenceOnly()
 		{
-			CDisclaimerFinderText3* ptr = CDisclaimerFinderText3.Create();
+			CDisclaimerFinderText* ptr = CDisclaimerFinderText.Create();
 			TextDisclaimerFinderHandle first = new TextDisclaimerFinderHandle(ptr);
 			using (TextDisclaimerFinderHandle second = new TextDisclaimerFinderHandle(ptr))
 			{

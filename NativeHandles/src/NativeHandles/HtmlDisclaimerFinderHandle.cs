@@ -6,9 +6,9 @@ namespace NativeHandles
 {
 	public class HtmlDisclaimerFinderHandle : IDisposable
 	{
-		public unsafe CDisclaimerFinderHtml2* handle;
+		public unsafe CDisclaimerFinderHtml* handle;
 
-		public unsafe HtmlDisclaimerFinderHandle(CDisclaimerFinderHtml2* lp)
+		public unsafe HtmlDisclaimerFinderHandle(CDisclaimerFinderHtml* lp)
 		{
 			this.handle = lp;
 			if (lp != null)
@@ -21,7 +21,7 @@ namespace NativeHandles
 
 		public unsafe void Release()
 		{
-			CDisclaimerFinderHtml2* ptr = this.handle;
+			CDisclaimerFinderHtml* ptr = this.handle;
 			if (ptr != null)
 			{
 				// Cleared before the call, so a repeated Release or Dispose passes over the
@@ -31,7 +31,7 @@ namespace NativeHandles
 			}
 		}
 
-		public unsafe CDisclaimerFinderHtml2* GetPointer()
+		public unsafe CDisclaimerFinderHtml* GetPointer()
 		{
 			return this.handle;
 		}

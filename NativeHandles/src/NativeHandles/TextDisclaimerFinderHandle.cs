@@ -6,9 +6,9 @@ namespace NativeHandles
 {
 	public class TextDisclaimerFinderHandle : IDisposable
 	{
-		public unsafe CDisclaimerFinderText3* handle;
+		public unsafe CDisclaimerFinderText* handle;
 
-		public unsafe TextDisclaimerFinderHandle(CDisclaimerFinderText3* lp)
+		public unsafe TextDisclaimerFinderHandle(CDisclaimerFinderText* lp)
 		{
 			this.handle = lp;
 			if (lp != null)
@@ -21,7 +21,7 @@ namespace NativeHandles
 
 		public unsafe void Release()
 		{
-			CDisclaimerFinderText3* ptr = this.handle;
+			CDisclaimerFinderText* ptr = this.handle;
 			if (ptr != null)
 			{
 				// Cleared before the call, so a repeated Release or Dispose passes over the
@@ -31,7 +31,7 @@ namespace NativeHandles
 			}
 		}
 
-		public unsafe CDisclaimerFinderText3* GetPointer()
+		public unsafe CDisclaimerFinderText* GetPointer()
 		{
 			return this.handle;
 		}

@@ -53,7 +53,7 @@ namespace ER.Shared.RulesProcessor.Support
 		/// </summary>
 		public virtual unsafe bool FindHtml(string strWhat, string strWhere)
 		{
-			using (HtmlDisclaimerFinderHandle finder = new HtmlDisclaimerFinderHandle(CDisclaimerFinderHtml2.Create()))
+			using (HtmlDisclaimerFinderHandle finder = new HtmlDisclaimerFinderHandle(CDisclaimerFinderHtml.Create()))
 			{
 				return finder.GetPointer()->Find(strWhat, strWhere);
 			}
@@ -67,7 +67,7 @@ namespace ER.Shared.RulesProcessor.Support
 		}
 		public virtual unsafe bool FindPureText(string strWhat, string strWhere)
 		{
-			using (TextDisclaimerFinderHandle finder = new TextDisclaimerFinderHandle(CDisclaimerFinderText3.Create()))
+			using (TextDisclaimerFinderHandle finder = new TextDisclaimerFinderHandle(CDisclaimerFinderText.Create()))
 			{
 				return finder.GetPointer()->Find(strWhat, strWhere);
 			}

@@ -7,13 +7,13 @@ namespace SELRANO.Shared.RulesProcessor.Support.Native
 	/// Native finder of a disclaimer in plain text (also the text renderings of RTF bodies).
 	/// White space and line breaks are folded to one space on both sides before comparing.
 	/// </summary>
-	public struct CDisclaimerFinderText3
+	public struct CDisclaimerFinderText
 	{
 		public NativeObject m_header;
 
-		public static unsafe CDisclaimerFinderText3* Create()
+		public static unsafe CDisclaimerFinderText* Create()
 		{
-			return (CDisclaimerFinderText3*)NativeObject.Alloc(sizeof(CDisclaimerFinderText3));
+			return (CDisclaimerFinderText*)NativeObject.Alloc(sizeof(CDisclaimerFinderText));
 		}
 
 		/// <summary>

@@ -8,20 +8,20 @@ namespace SELRANO.Shared.RulesProcessor.Support.Native
 	/// Native finder of a disclaimer in HTML, compared on the text: comments, scripts, styles and
 	/// tags count as white space, entities are decoded, then both sides are folded as plain text.
 	/// </summary>
-	public struct CDisclaimerFinderHtml2
+	public struct CDisclaimerFinderHtml
 	{
 		public NativeObject m_header;
 
 		private static readonly Regex m_regexMarkup = new Regex(@"<!--.*?-->|<(script|style)\b.*?</\1\s*>|<[^>]*>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
-		public static unsafe CDisclaimerFinderHtml2* Create()
+		public static unsafe CDisclaimerFinderHtml* Create()
 		{
-			return (CDisclaimerFinderHtml2*)NativeObject.Alloc(sizeof(CDisclaimerFinderHtml2));
+			return (CDisclaimerFinderHtml*)NativeObject.Alloc(sizeof(CDisclaimerFinderHtml));
 		}
 
 		public bool Find(string strWhat, string strWhere)
 		{
-			return CDisclaimerFinderText3.FindText(ToText(strWhat), ToText(strWhere));
+			return CDisclaimerFinderText.FindText(ToText(strWhat), ToText(strWhere));
 		}
 
 		private static string ToText(string strHtml)
